@@ -14,7 +14,7 @@ namespace SuperSync
         {
             System.Runtime.Remoting.Channels.Tcp.TcpChannel channel = new System.Runtime.Remoting.Channels.Tcp.TcpChannel(port);
 
-            System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(channel, true);
+            System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(channel, false);
 
             System.Runtime.Remoting.RemotingConfiguration.RegisterWellKnownServiceType(typeof(SuperSyncCore),  "SuperSync", System.Runtime.Remoting.WellKnownObjectMode.SingleCall);
 
