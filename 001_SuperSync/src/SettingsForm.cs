@@ -273,7 +273,10 @@ namespace SuperSync
             if (theSyncForm.TargetLabel.Text != "")
                 theSyncForm.TargetLabel.Text = "";
             if (theSyncForm.TargetButton.Enabled)
-                theSyncForm.TargetButton.Enabled = true;
+            {
+                theSyncForm.TargetButton.Enabled = false;
+                theSyncForm.TargetButton.BackgroundImage = Properties.Resources.DisabledTargetButton;
+            }
             if (theSyncForm.SyncButton.Visible)
                 theSyncForm.SyncButton.Visible = false;
             if (theSyncForm.MessageStripStatusLabel.Text != "")

@@ -1074,7 +1074,7 @@ namespace SuperSync
                                 // Extract the file name from this string so that we can remove it to get the backup folder directory and send it there.
                                 // I am getting the target root as well since the parent folder objects are based the old target path too. Later on we would like to add a new 
                                 // parent to the full path rather than in the middle. This is a compromise for that.
-                                string[] TempStringSplit = RootDrive.Split('\\');
+                                string[] TempStringSplit = RootDrive.Split('\\', Path.DirectorySeparatorChar);
 
                                 string FileName = TempStringSplit[TempStringSplit.Length - 1];
                                 // The review folder is the deleted files folder joined with the

@@ -26,6 +26,8 @@ namespace SuperSync.Tests
             {
                 form.Show();
                 Assert.True(File.Exists(Application.LocalUserAppDataPath + AppInfo.ConfigFile));
+                SyncTests.Drop(form, "SourcePanel", Path.GetTempPath());
+                Assert.True(form.TargetButton.Enabled);
 
                 Ui.When("Settings", s =>
                 {
@@ -38,6 +40,7 @@ namespace SuperSync.Tests
                 form.SettingsMenu.PerformClick();
                 Ui.Check();
                 Assert.True(form.SettingsMenu.Enabled);
+                Assert.True(form.SourceLabel.Text == "" && !form.TargetButton.Enabled);
                 Settings saved = Sync.ReadSettings();
                 Assert.True(!saved.CreateRootFolder && saved.GenerateSyncReport && saved.AllowSameDrive);
 

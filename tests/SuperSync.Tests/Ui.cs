@@ -41,10 +41,10 @@ namespace SuperSync.Tests
         }
 
         /// <summary>
-        /// Waits on another thread for a visible window whose title is given, then runs the action
-        /// on that window's thread. Returns the thread so a test can wait for it.
+        /// Waits on another thread for a visible window whose title is given (and that is ready),
+        /// then runs the action on that window's thread. Returns the thread so a test can wait for it.
         /// </summary>
-        public static Thread When(string title, Action<Form> act, int seconds = 60)
+        public static Thread When(string title, Action<Form> act, int seconds = 60, Func<Form, bool> ready = null)
         {
             Thread watcher = new Thread(() =>
             {
@@ -52,7 +52,7 @@ namespace SuperSync.Tests
                 while (DateTime.Now < until)
                 {
                     Form form = Find(title);
-                    if (form != null)
+                    if (form != null && (ready == null || (bool)form.Invoke(ready, form)))
                     {
                         Thread.Sleep(300);
                         form.Invoke(new Action(() =>
