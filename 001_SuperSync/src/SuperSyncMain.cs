@@ -11,6 +11,7 @@ using System.Diagnostics;
 using Balloon.NET;
 using ComponentFactory.Krypton.Toolkit;
 using Microsoft.Samples.AppUpdater;
+using SuperSyncServerInterface;
 
 
 namespace SuperSync
@@ -544,7 +545,7 @@ namespace SuperSync
 
         private void aboutSuperSyncToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            About about = new About();
+            AboutSuperSync about = new AboutSuperSync();
             about.ShowDialog();
         }
 
@@ -952,7 +953,6 @@ namespace SuperSync
                 _batchErrors = new StringBuilder();
                 try
                 {
-                    this.Batch = true;
                     _clientHelper.StopSync = false;
                     BatchQueue.Clear();
 
