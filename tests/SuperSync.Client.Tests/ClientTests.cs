@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using SuperSync.ClientConfiguration;
+using SuperSync.Tests;
 using SuperSyncServerInterface;
 using Xunit;
 
