@@ -87,7 +87,7 @@ namespace SuperSync
 
         private void ok_Click(object sender, EventArgs e)
         {
-            string missing = SuperSyncFolderName.Length == 0 ? "a name" : txtLeftFolder.Text.Trim().Length == 0 ? "the local folder" :
+            string missing = SuperSyncFolderName.Length == 0 ? "a name" : LeftFolder.Length == 0 ? "the local folder" :
                 Server.Length == 0 ? "the server" : RightFolder.Length == 0 ? "the server folder" :
                 BackupDeleted && BackupFolder.Length == 0 ? "the backup folder" : null;
             if (missing != null)

@@ -24,29 +24,24 @@ namespace SuperSync
         /// </summary>
         public static string Encrypt(string PlainText, string Key)
         {
-            using (Aes aes = CreateAes(Key))
-            using (MemoryStream memoryStream = new MemoryStream())
-            {
-                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, aes.CreateEncryptor(), CryptoStreamMode.Write))
-                {
-                    byte[] plainBytes = Encoding.UTF8.GetBytes(PlainText);
-                    cryptoStream.Write(plainBytes, 0, plainBytes.Length);
-                }
-                return Convert.ToBase64String(memoryStream.ToArray());
-            }
+            return Convert.ToBase64String(Transform(Key, true, Encoding.UTF8.GetBytes(PlainText)));
         }
 
         public static string Decrypt(string CipherText, string Key)
         {
+            return Encoding.UTF8.GetString(Transform(Key, false, Convert.FromBase64String(CipherText)));
+        }
+
+        private static byte[] Transform(string Key, bool Encrypting, byte[] Input)
+        {
             using (Aes aes = CreateAes(Key))
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, aes.CreateDecryptor(), CryptoStreamMode.Write))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, Encrypting ? aes.CreateEncryptor() : aes.CreateDecryptor(), CryptoStreamMode.Write))
                 {
-                    byte[] cipherBytes = Convert.FromBase64String(CipherText);
-                    cryptoStream.Write(cipherBytes, 0, cipherBytes.Length);
+                    cryptoStream.Write(Input, 0, Input.Length);
                 }
-                return Encoding.UTF8.GetString(memoryStream.ToArray());
+                return memoryStream.ToArray();
             }
         }
 
