@@ -35,8 +35,9 @@ namespace SuperSync
         }
 
         /// <summary>
-        /// Carries out the changes in order until StopSync. Entries not carried out (None or failed) go into newMD5s
-        /// (relative path, full left path); failures are returned by relative path.
+        /// Carries out the changes in order until StopSync, which each run starts cleared. Entries not carried out
+        /// (None or failed) go into newMD5s (relative path, full left path); failures are returned by relative path.
+        /// A file is reported when its copy starts and after each chunk; each entry is reported once done.
         /// </summary>
         public SortedList<string, Exception> ExecuteSyncActions(SortedList<string, SuperFileSystemInfo> changes, string leftRoot, string rightRoot,
             bool backupDeleted, string backupFolder, int backupDays, ref Dictionary<string, string> newMD5s)
@@ -47,6 +48,7 @@ namespace SuperSync
             // folders to delete once their contents are gone, deepest last
             List<KeyValuePair<string, string>> folderDeletes = new List<KeyValuePair<string, string>>();
             string backupRoot = null;
+            StopSync = false;
             if (backupDeleted)
             {
                 RemoveOldBackups(backupFolder, backupDays);
@@ -57,17 +59,16 @@ namespace SuperSync
                 string rel = changes.Keys[i];
                 SuperFileSystemInfo info = changes.Values[i];
                 string left = Path.Combine(leftRoot, rel), right = Path.Combine(rightRoot, rel);
-                long bytes = 0;
                 try
                 {
                     switch (info.Action)
                     {
                         case FileActions.CopyToRight:
-                            bytes = Copy(left, right);
+                            Copy(left, right, i, info);
                             folderTimes[rel] = true;
                             break;
                         case FileActions.CopyToLeft:
-                            bytes = Copy(right, left);
+                            Copy(right, left, i, info);
                             folderTimes[rel] = false;
                             break;
                         case FileActions.DeleteLeft:
@@ -103,7 +104,7 @@ namespace SuperSync
                     // the last report (copiedFiles == count) comes once the folders are done too
                     FinishFolders(leftRoot, rightRoot, folderDeletes, folderTimes, errors, newMD5s);
                 }
-                Raise(i + 1, info, bytes);
+                Raise(i + 1, info, 0);
             }
             return errors;
         }
@@ -116,18 +117,19 @@ namespace SuperSync
             }
         }
 
-        // A folder is created; a file is overwritten and keeps the source's last-write time.
-        private static long Copy(string from, string to)
+        // A folder is created; a file is overwritten in chunks, each one reported, and keeps the source's attributes
+        // and last-write time.
+        private void Copy(string from, string to, int copiedFiles, SuperFileSystemInfo info)
         {
             if (Directory.Exists(from))
             {
                 Directory.CreateDirectory(to);
-                return 0;
+                return;
             }
             Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(from, to, true);
+            FileCopy.CopyTo(new FileInfo(from), new FileInfo(to), (percent, bytes) => Raise(copiedFiles, info, bytes));
+            File.SetAttributes(to, File.GetAttributes(from));
             SameTime(new FileInfo(from), new FileInfo(to));
-            return new FileInfo(to).Length;
         }
 
         private static void Delete(string path, string backupRoot, string side, string rel, List<KeyValuePair<string, string>> folderDeletes)
@@ -180,16 +182,24 @@ namespace SuperSync
             foreach (KeyValuePair<string, bool> f in folders)
             {
                 DirectoryInfo left = new DirectoryInfo(Path.Combine(leftRoot, f.Key)), right = new DirectoryInfo(Path.Combine(rightRoot, f.Key));
-                if (left.Exists && right.Exists)
+                try
                 {
-                    if (f.Value)
+                    if (left.Exists && right.Exists)
                     {
-                        SameTime(left, right);
+                        if (f.Value)
+                        {
+                            SameTime(left, right);
+                        }
+                        else
+                        {
+                            SameTime(right, left);
+                        }
                     }
-                    else
-                    {
-                        SameTime(right, left);
-                    }
+                }
+                catch (Exception ex)
+                {
+                    errors[f.Key] = ex;
+                    newMD5s[f.Key] = Path.Combine(leftRoot, f.Key);
                 }
             }
         }

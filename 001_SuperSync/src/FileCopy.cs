@@ -11,9 +11,17 @@ namespace SuperSync
         /// </summary>
         public static void CopyTo(FileInfo source, FileInfo target, Action<int> percent)
         {
+            CopyTo(source, target, (done, bytes) => percent(done));
+        }
+
+        /// <summary>
+        /// The same copy, reporting with the percentage the bytes of each chunk written (0 at the start and for an empty file).
+        /// </summary>
+        public static void CopyTo(FileInfo source, FileInfo target, Action<int, long> percent)
+        {
             byte[] buffer = new byte[1048576];
             long copied = 0;
-            percent(0);
+            percent(0, 0);
             using (FileStream reader = source.OpenRead())
             using (FileStream writer = new FileStream(target.FullName, FileMode.Create, FileAccess.Write))
             {
@@ -22,12 +30,12 @@ namespace SuperSync
                 {
                     writer.Write(buffer, 0, read);
                     copied += read;
-                    percent((int)(copied * 100 / Math.Max(reader.Length, 1)));
+                    percent((int)(copied * 100 / Math.Max(reader.Length, 1)), read);
                 }
             }
             if (copied == 0)
             {
-                percent(100);
+                percent(100, 0);
             }
             File.SetLastWriteTimeUtc(target.FullName, source.LastWriteTimeUtc);
         }

@@ -249,12 +249,13 @@ namespace SuperSync.Client.Tests
         }
 
         [Fact]
-        public void CancelStopsTheRunBeforeTheNextEntry()
+        public void CancelStopsTheRunBeforeTheNextEntryAndTheNextRunCarriesOutItsEntries()
         {
             string left = Dir("L", "a.txt", "b.txt", "c.txt"), right = Dir("R");
             Open(Pair("Docs", "Work", left, right));
             SuperSyncClientHelper helper = F<SuperSyncClientHelper>("_clientHelper");
-            helper.FileCopyUpdateEvent += delegate { Assert.True(SpinWait.SpinUntil(() => helper.StopSync, 30000)); };
+            SuperSyncClientHelper.FileCopyUpdateHandler waitForCancel = delegate { Assert.True(SpinWait.SpinUntil(() => helper.StopSync, 30000)); };
+            helper.FileCopyUpdateEvent += waitForCancel;
             Ui.When("Sync Progress", p => Ui.Click(p, "Cancel"));
             Ui.When("Cancel confirmation", m => Ui.Click(m, "Yes"));
             Select("Docs");
@@ -263,6 +264,11 @@ namespace SuperSync.Client.Tests
             Ui.Check();
             Assert.Equal(new[] { "a.txt" }, Files(right));
             Assert.Equal(0, F<DataGridView>("gridActionList").Rows.Count);
+
+            helper.FileCopyUpdateEvent -= waitForCancel;
+            Assert.Equal("CR b.txt CR c.txt", Sync());
+            Accept();
+            Assert.Equal(new[] { "a.txt", "b.txt", "c.txt" }, Files(right).Where(f => f.EndsWith(".txt")));
         }
 
         [Fact]
@@ -436,7 +442,7 @@ namespace SuperSync.Client.Tests
             Dictionary<string, string> newMD5s = new Dictionary<string, string>();
             SortedList<string, Exception> errors = helper.ExecuteSyncActions(changes, left, right, true, backup, 2, ref newMD5s);
 
-            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, reports);
+            Assert.Equal(new[] { 1, 2, 2, 3, 4, 5 }, reports);
             Assert.Equal(new[] { "keep", "missing.txt" }, errors.Keys);
             Assert.Equal(new[] { "keep", "keep/x.txt", "missing.txt", "skip.txt" }, newMD5s.Keys.OrderBy(k => k));
             Assert.Equal(Path.Combine(left, "skip.txt"), newMD5s["skip.txt"]);
@@ -445,6 +451,54 @@ namespace SuperSync.Client.Tests
             Assert.Equal(4, kept.Length);
             Assert.Equal("old.txt", File.ReadAllText(Path.Combine(backup, kept.Single(f => f.EndsWith("old.txt")))));
             Assert.DoesNotContain("20000101000000", kept);
+        }
+
+        static void Chattr(string flag, string path)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("chattr", flag + " \"" + path + "\"") { UseShellExecute = false }))
+            {
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void ExecuteSyncActionsReportsAFileByChunksAndReturnsAFolderWhoseTimeCannotBeSet()
+        {
+            string left = Dir("L", "sub/n.txt"), right = Dir("R"), rightSub = Dir("R/sub");
+            File.WriteAllBytes(Path.Combine(left, "big.bin"), Enumerable.Range(0, 2500000).Select(b => (byte)b).ToArray());
+            Directory.SetLastWriteTimeUtc(Path.Combine(left, "sub"), new DateTime(2000, 1, 1));
+            SortedList<string, SuperFileSystemInfo> changes = new SortedList<string, SuperFileSystemInfo>();
+            foreach (string e in new[] { "big.bin", "sub", "sub/n.txt" })
+            {
+                changes.Add(e.Replace('/', Path.DirectorySeparatorChar), new SuperFileSystemInfo { FullName = e, Action = FileActions.CopyToRight, Length = 2500000 });
+            }
+            SuperSyncClientHelper helper = new SuperSyncClientHelper();
+            List<string> reports = new List<string>();
+            long bigBytes = 0;
+            helper.FileCopyUpdateEvent += (copied, file, action, bytes, length) =>
+            {
+                reports.Add(copied + " " + file);
+                bigBytes += file == "big.bin" ? bytes : 0;
+            };
+            Dictionary<string, string> newMD5s = new Dictionary<string, string>();
+            Chattr("+i", rightSub);
+            SortedList<string, Exception> errors;
+            try
+            {
+                errors = helper.ExecuteSyncActions(changes, left, right, false, null, 0, ref newMD5s);
+            }
+            finally
+            {
+                Chattr("-i", rightSub);
+            }
+
+            Assert.Equal(new[] { "0 big.bin", "0 big.bin", "0 big.bin", "0 big.bin", "1 big.bin", "2 sub", "2 sub/n.txt", "3 sub/n.txt" }, reports);
+            Assert.Equal(2500000, bigBytes);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(left, "big.bin")), File.ReadAllBytes(Path.Combine(right, "big.bin")));
+            Assert.Equal(new[] { "sub", "sub/n.txt" }, errors.Keys);
+            Assert.Equal(new[] { "sub", "sub/n.txt" }, newMD5s.Keys.OrderBy(k => k));
+            Assert.Equal(Path.Combine(left, "sub"), newMD5s["sub"]);
         }
     }
 }
