@@ -26,7 +26,8 @@ namespace SuperSyncServerInterface
     {
         DoesNotExistInSource,
         DoesNotExistInDestination,
-        SourceLastWriteTimeIsNewer
+        SourceLastWriteTimeIsNewer,
+        DestinationLastWriteTimeIsNewer
     }
 
     [Serializable]

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Principal;
 using System.Text;
+using System.Threading;
 using SuperSyncServerInterface;
 using Xunit;
 
@@ -99,6 +101,26 @@ namespace SuperSync
             Assert.Equal(Expect("x", FileActions.CopyToLeft, "y", FileActions.CopyToRight), Changes(left, right));
             // the legacy history file name is the standard CRC-32 of the user name
             Assert.Equal(0xCBF43926u, new Crc32().ComputeChecksum(Encoding.ASCII.GetBytes("123456789")));
+        }
+
+        [Fact]
+        public void TheFoldersAreReadAndWrittenWithTheCallersRights()
+        {
+            string left = Dir("left", "a"), right = Dir("right", "a"), hidden = Dir("hidden", "a");
+            Process.Start(new ProcessStartInfo("chmod", "700 \"" + hidden + "\"") { UseShellExecute = false }).WaitForExit();
+            ISuperSync core = (ISuperSync)Activator.CreateInstance(typeof(SuperSync.Server.SuperSyncCore), true);
+            IPrincipal server = Thread.CurrentPrincipal;
+            Thread.CurrentPrincipal = new WindowsPrincipal(new WindowsIdentity("nobody"));
+            try
+            {
+                Assert.Throws<UnauthorizedAccessException>(() => core.SaveHistoryFile(right, List(left), left));
+                Assert.Throws<UnauthorizedAccessException>(() => core.GetSyncFileChanges(left, List(left), hidden));
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = server;
+            }
+            Assert.False(File.Exists(Path.Combine(right, "nobody.supersync")));
         }
     }
 }

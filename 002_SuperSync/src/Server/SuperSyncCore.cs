@@ -47,13 +47,21 @@ namespace SuperSync.Server
         public void UpdateHistoryFile(string destFullPath,  string sourcePath,  string oldSourcePath)
         {
             string identityDotSuperSync = System.Threading.Thread.CurrentPrincipal.Identity.Name.Replace('\\', '.') + ".supersync";
-            FileHelper.UpdatePreviousDirFiles(sourcePath, destFullPath, identityDotSuperSync, oldSourcePath);
+            System.Security.Principal.WindowsIdentity identity = System.Threading.Thread.CurrentPrincipal.Identity as System.Security.Principal.WindowsIdentity;
+            using (identity != null ? identity.Impersonate() : null)
+            {
+                FileHelper.UpdatePreviousDirFiles(sourcePath, destFullPath, identityDotSuperSync, oldSourcePath);
+            }
         }
 
         public void DeleteHistoryFile(string destFullPath)
         {
             string identityDotSuperSync = System.Threading.Thread.CurrentPrincipal.Identity.Name.Replace('\\', '.') + ".supersync";
-            File.Delete(destFullPath + Path.DirectorySeparatorChar + identityDotSuperSync);
+            System.Security.Principal.WindowsIdentity identity = System.Threading.Thread.CurrentPrincipal.Identity as System.Security.Principal.WindowsIdentity;
+            using (identity != null ? identity.Impersonate() : null)
+            {
+                File.Delete(destFullPath + Path.DirectorySeparatorChar + identityDotSuperSync);
+            }
         }
 
         public void SaveHistoryFile(string destFullPath,  byte[] superFileSystemInfo,  string sourcePath)
@@ -64,7 +72,7 @@ namespace SuperSync.Server
                 if (identity.IsAuthenticated)
                 {
 
-                    using (_identity.Impersonate())
+                    using (identity.Impersonate())
                     {
                         try
                         {
@@ -95,7 +103,7 @@ namespace SuperSync.Server
                 if (identity.IsAuthenticated)
                 {
 
-                    using (_identity.Impersonate())
+                    using (identity.Impersonate())
                     {
                         try
                         {
@@ -273,7 +281,7 @@ namespace SuperSync.Server
                                                 sfsInfo.Action = FileActions.PreviousNewerThanSource;
                                             }                                            
                                             sfsInfo.Attributes = foundFSInfo.Attributes;
-                                            sfsInfo.Comparision = ComparisonResult.SourceLastWriteTimeIsNewer;
+                                            sfsInfo.Comparision = ComparisonResult.DestinationLastWriteTimeIsNewer;
                                             sfsInfo.CreationTimeUtc = foundFSInfo.CreationTimeUtc;
                                             sfsInfo.Extension = foundFSInfo.Extension;
                                             sfsInfo.FullName = relativeName;
