@@ -231,6 +231,7 @@ namespace SuperSync
                 SyncErrors e1 = new SyncErrors();
                 e1.AddError(_batchErrors.ToString());
                 e1.ShowDialog();
+                _batchErrors.Length = 0;
             }
 
             if ((BatchQueue.Keys as IList<int>).Contains(i))
@@ -256,7 +257,7 @@ namespace SuperSync
                 {
                     while (_workerThread.IsAlive)
                     {
-                        Thread.Sleep(500);
+                        Monitor.Wait(this, 500);
                     }
                     if (_clientHelper.StopSync == true)
                     {
@@ -485,6 +486,18 @@ namespace SuperSync
                     }
                     break;
                 case FolderPairAction.Update:
+                    foreach (TreeNode old in tvFolders.Nodes.Find(folder.Name, true))
+                    {
+                        if (old.Tag != null && old.Parent.Name != folder.Category)
+                        {
+                            TreeNode parentTn = old.Parent;
+                            old.Remove();
+                            if (parentTn.Nodes.Count < 1)
+                            {
+                                parentTn.Remove();
+                            }
+                        }
+                    }
                     if (!tvFolders.Nodes.ContainsKey(folder.Category))
                     {
                         t = tvFolders.Nodes.Add(folder.Category, folder.Category);
@@ -496,6 +509,11 @@ namespace SuperSync
                     if (t.Nodes.ContainsKey(folder.Name))
                     {
                         t.Nodes[t.Nodes.IndexOfKey(folder.Name)].Remove();
+                        TreeNode t1 = t.Nodes.Add(folder.Name, folder.Name);
+                        t1.Tag = folder;
+                    }
+                    else
+                    {
                         TreeNode t1 = t.Nodes.Add(folder.Name, folder.Name);
                         t1.Tag = folder;
                     }
@@ -643,7 +661,7 @@ namespace SuperSync
                             SystemIcons.Information);
                     }
                 }
-                else if (tvFolders.SelectedNode.Parent == null && MessageBox.Show(this, "WARNING: This synchronization action "+
+                else if (tvFolders.SelectedNode != null && tvFolders.SelectedNode.Parent == null && MessageBox.Show(this, "WARNING: This synchronization action "+
                     "will run without prompting for confirmation on any of the " +
                     "child files or folders to be synchronized." +
                     Environment.NewLine + "Do you wish to proceed?", "WARNING!",
@@ -898,6 +916,7 @@ namespace SuperSync
                         _batchErrors.AppendLine("=========================================");
                         _batchErrors.AppendLine("");
                     }
+                    ChangeAllControlStatus(true);
                 }
                 finally
                 {
@@ -1903,7 +1922,7 @@ namespace SuperSync
             this.superSyncUpdater.ChangeDetectionMode = Microsoft.Samples.AppUpdater.ChangeDetectionModes.VersionBased;
             this.superSyncUpdater.Downloader.UpdateRetryAttempts = 3;
             this.superSyncUpdater.Poller.PollInterval = 1200;
-            this.superSyncUpdater.UpdateUrl = "http://www.sync-docs.example/supersync/update/supersyncversion.xml";
+            this.superSyncUpdater.UpdateUrl = "https://www.sync-docs.example/supersync/update/supersyncversion.xml";
             this.superSyncUpdater.OnUpdateComplete += new Microsoft.Samples.AppUpdater.AppUpdater.UpdateCompleteEventHandler(this.superSyncUpdater_OnUpdateComplete);
             // 
             // tvContextMenu

@@ -183,10 +183,11 @@ namespace SuperSync.Client.Tests
             Accept();
             // a new left folder takes the history along: nothing to do for the same files
             File.Copy(Path.Combine(left, "a.txt"), Path.Combine(moved, "a.txt"));
-            Ui.When("Super Sync Folder Pair", n => { Ui.Field<TextBox>(n, "txtLeftFolder").Text = moved; Ui.Click(n, "OK"); });
+            Ui.When("Super Sync Folder Pair", n => { Ui.Field<TextBox>(n, "txtLeftFolder").Text = moved; Ui.Field<TextBox>(n, "txtCategory").Text = "Home"; Ui.Click(n, "OK"); });
             Ui.Call(_main, "deleteToolStripMenuItem_Click", _main, EventArgs.Empty);
             Ui.Check();
             Assert.Equal(moved, new SuperSyncConfig().Folders["Docs"].LeftFolder);
+            Assert.Equal("Home(Docs)", Tree());
             Select("Docs");
             Assert.Equal("", Sync());
             Assert.Equal("Nothing to do. Folders are synchronized.", Status);
@@ -276,15 +277,30 @@ namespace SuperSync.Client.Tests
         {
             string l1 = Dir("L1", "1.txt"), l2 = Dir("L2", "2.txt"), l3 = Dir("L3", "3.txt");
             string r1 = Dir("R1"), r2 = Dir("R2"), r3 = Dir("R3");
-            Open(Pair("P1", "C", l1, r1), Pair("P2", "C", l2, r2), Pair("P3", "D", l3, r3));
+            // P15's server does not answer: its error is shown once, before the next pair
+            Open(Pair("P1", "C", l1, r1), Pair("P15", "C", l1, r1, ServerProcess.FreePort()), Pair("P2", "C", l2, r2), Pair("P3", "D", l3, r3));
+            int shown = 0;
+            bool counting = true;
+            Action<Form> close = null;
+            close = e =>
+            {
+                shown++;
+                Assert.Contains("ERROR while processing P15", ((MessageBoard)e).MessageBoxTextBoard.Text);
+                e.Close();
+                Ui.When("Sync Errors", close, 60, w => counting && w != e);
+            };
+            Ui.When("Sync Errors", close);
             Select("C");
             Batch("toolStripBtnSync_Click");
+            Assert.Equal(1, shown);
             Assert.Equal(new[] { "1.txt" }, Files(r1).Where(f => f.EndsWith(".txt")));
             Assert.Equal(new[] { "2.txt" }, Files(r2).Where(f => f.EndsWith(".txt")));
             Assert.Empty(Files(r3));
 
             Dir("R1", "back.txt");
             Batch("toolStripButton1_Click");
+            counting = false;
+            Assert.Equal(2, shown);
             Assert.Equal(new[] { "1.txt", "back.txt" }, Files(l1));
             Assert.Equal(new[] { "3.txt" }, Files(r3).Where(f => f.EndsWith(".txt")));
             Assert.DoesNotContain("BATCH", _main.Text);
@@ -414,7 +430,11 @@ namespace SuperSync.Client.Tests
         [Fact]
         public void AServerThatDoesNotAnswerGivesTheErrorAndTheWindowStaysUsable()
         {
-            Open(Pair("Docs", "Work", Dir("L", "a.txt"), Dir("R"), ServerProcess.FreePort()));
+            string old = Dir("B/20000101000000");
+            SuperSyncFolderPair backed = Pair("Backed", "Work", Dir("L2", "b.txt"), Dir("R2"));
+            backed.BackupDeleted = true;
+            backed.BackupFolder = Path.GetDirectoryName(old);
+            Open(Pair("Docs", "Work", Dir("L", "a.txt"), Dir("R"), ServerProcess.FreePort()), backed);
             Select("Docs");
             string message = null;
             Ui.When("ERROR!", m => { message = Ui.Field<string>(m, "msgbox_text"); Ui.Click(m, "OK"); });
@@ -423,6 +443,24 @@ namespace SuperSync.Client.Tests
             Assert.StartsWith("Connection refused", message);
             Assert.Equal("ERROR!", Status);
             Assert.True(F<ToolStrip>("toolStrip1").Enabled && F<TreeView>("tvFolders").Enabled && F<MenuStrip>("menuStrip1").Enabled);
+
+            // a run that fails as a whole: an old backup cannot be removed
+            Select("Backed");
+            Assert.Equal("CR b.txt", Sync());
+            message = null;
+            Ui.When("ERROR!", m => { message = Ui.Field<string>(m, "msgbox_text"); Ui.Click(m, "OK"); });
+            Chattr("+i", old);
+            try
+            {
+                Accept();
+            }
+            finally
+            {
+                Chattr("-i", old);
+            }
+            Ui.Check();
+            Assert.NotNull(message);
+            Assert.False(F<Form>("_progressDialog").Visible);
         }
 
         [Fact]
