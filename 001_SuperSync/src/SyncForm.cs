@@ -39,6 +39,24 @@ namespace SuperSync
             {
                 MessageStripStatusLabel.Text = "Sync Aborted";
             }
+            // An exception thrown by the sync code is shown in the status strip, and the inputs
+            // disabled when the sync started are enabled again.
+            else if (e.Error != null)
+            {
+                ActionLabel.Text = "";
+                SyncProgress.Visible = false;
+                MessageStripStatusLabel.Visible = true;
+                MessageStripStatusLabel.Text = e.Error.Message;
+                MessageStripStatusLabel.ForeColor = Color.Red;
+
+                SettingsMenu.Enabled = true;
+                SourceButton.Enabled = true;
+                SourceButton.BackgroundImage = Properties.Resources.SourceButton;
+                TargetButton.Enabled = true;
+                TargetButton.BackgroundImage = Properties.Resources.TargetButton;
+                SyncButton.Enabled = true;
+                SyncButton.BackgroundImage = Properties.Resources.SyncButton;
+            }
         }
 
         private void SyncForm_Load(object sender, EventArgs e)
@@ -145,6 +163,8 @@ namespace SuperSync
                         if (SyncButton.Visible == true)
                             SyncButton.Visible = false;
                     }
+
+                    return;
                 }
             }
             else if (TargetButton.Enabled == false)

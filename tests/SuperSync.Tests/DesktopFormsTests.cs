@@ -64,6 +64,48 @@ namespace SuperSync.Tests
         }
 
         [Fact]
+        public void ASourceHoldingTheReviewFolderHidesSyncAndASyncThatThrowsIsReportedWithTheInputsBack()
+        {
+            string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            Directory.CreateDirectory(Path.Combine(root, "Source/Review"));
+            Directory.CreateDirectory(Path.Combine(root, "Other"));
+            Directory.CreateDirectory(Path.Combine(root, "Target/Source"));
+            File.WriteAllText(Path.Combine(root, "Source/a.txt"), "new text");
+            string readOnly = Path.Combine(root, "Target/Source/a.txt");
+            File.WriteAllText(readOnly, "old");
+            using (SyncForm form = new SyncForm())
+            {
+                form.Show();
+                Sync.SyncSettings = new Settings { AllowSameDrive = true, AllowFixedTargetDrive = true, ReviewDeletingFiles = false, CreateRootFolder = false, MoveDeletedFiles = true, DeletedFilesFolder = Path.Combine(root, "Source/Review") };
+                SyncTests.Drop(form, "SourcePanel", Path.Combine(root, "Other"));
+                SyncTests.Drop(form, "TargetPanel", Path.Combine(root, "Target"));
+                Assert.True(form.SyncButton.Visible);
+                SyncTests.Drop(form, "SourcePanel", Path.Combine(root, "Source"));
+                Assert.Equal("Conflict between selected source and deleted files review folder path. Please check settings.", form.MessageStripStatusLabel.Text);
+                Assert.False(form.SyncButton.Visible);
+
+                // The target's copy of a.txt cannot be overwritten (immutable even for root).
+                Sync.SyncSettings = new Settings { AllowSameDrive = true, AllowFixedTargetDrive = true, ReviewDeletingFiles = false };
+                SyncTests.Drop(form, "SourcePanel", Path.Combine(root, "Source"));
+                System.Diagnostics.Process.Start("chattr", "+i \"" + readOnly + "\"").WaitForExit();
+                try
+                {
+                    form.SyncButton.PerformClick();
+                    Assert.True(Ui.Until(() => !form.SyncProcess.IsBusy));
+                    Application.DoEvents();
+                }
+                finally
+                {
+                    System.Diagnostics.Process.Start("chattr", "-i \"" + readOnly + "\"").WaitForExit();
+                }
+                Assert.Contains(readOnly, form.MessageStripStatusLabel.Text);
+                Assert.True(form.MessageStripStatusLabel.Visible);
+                Assert.True(form.SourceButton.Enabled && form.TargetButton.Enabled && form.SyncButton.Enabled && form.SettingsMenu.Enabled);
+                Assert.Equal("old", File.ReadAllText(readOnly));
+            }
+        }
+
+        [Fact]
         public void AboutShowsTheNameAndVersion()
         {
             using (SyncForm form = new SyncForm())
