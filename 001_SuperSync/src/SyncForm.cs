@@ -212,7 +212,7 @@ namespace SuperSync
                 if (MessageStripStatusLabel.Visible == false)
                     MessageStripStatusLabel.Visible = true;
             }
-            else if (SourceLabel.Text.IndexOf(TargetLabel.Text) > -1 || TargetLabel.Text.IndexOf(SourceLabel.Text) > -1)
+            else if ((SourceLabel.Text + Path.DirectorySeparatorChar).IndexOf(TargetLabel.Text.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar) > -1 || (TargetLabel.Text + Path.DirectorySeparatorChar).IndexOf(SourceLabel.Text.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar) > -1)
             {
                 MessageStripStatusLabel.Text = "The source and target directory could not be within each other.";
                 MessageStripStatusLabel.ForeColor = Color.Red;
@@ -361,7 +361,7 @@ namespace SuperSync
                                 logicalDisk = (ManagementObject)ldCollection.Current;
                                 if (driveLetter.ToLowerInvariant().Equals(logicalDisk["DeviceID"].ToString().ToLowerInvariant()))
                                 {
-                                    if (drive["MediaType"].ToString().ToLowerInvariant().Contains("external") || drive["InterfaceType"].ToString().ToLowerInvariant().Contains("usb"))
+                                    if (Convert.ToString(drive["MediaType"]).ToLowerInvariant().Contains("external") || drive["InterfaceType"].ToString().ToLowerInvariant().Contains("usb"))
                                     {
                                         external = true;
                                         // This break leaves only the innermost loop. The outer
