@@ -38,6 +38,7 @@ namespace SuperSync
                 BackColor = this.BackColor,
                 Opacity = 0.2,
                 StartPosition = FormStartPosition.Manual,
+                Size = this.Size,
                 Location = this.Location,
                 TopMost = false,
                 ShowInTaskbar = false
