@@ -477,7 +477,7 @@ namespace SuperSync
             {
 				if (MessageBox.Show("Are you sure you want to deregister this device?", "Confirm Deregister Device", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
-					SqlConnection sqlConnection = new SqlConnection(AppInfo.MainConnection);
+					using SqlConnection sqlConnection = new SqlConnection(AppInfo.MainConnection);
 					SqlCommand sqlCommand = new SqlCommand("DeregisterDevice", sqlConnection);
 					sqlCommand.CommandType = CommandType.StoredProcedure;
 					sqlCommand.Parameters.AddWithValue("@MemberID", SubscriptionInfo.MemberID);
@@ -561,7 +561,7 @@ namespace SuperSync
 				string strTokenID = (BitConverter.ToInt32(tokenBytes, 0) & int.MaxValue).ToString();
 				string strToken = Security.Encrypt(SubscriptionInfo.MemberID + "|" + strTokenID + "|" + strPage, Security.EncryptionKey);
 
-				SqlConnection sqlConnection = new SqlConnection(AppInfo.MainConnection);
+				using SqlConnection sqlConnection = new SqlConnection(AppInfo.MainConnection);
 				SqlCommand sqlCommand = new SqlCommand("Insert into Token values (@MemberID, @TokenID, GETDATE())", sqlConnection);
 				sqlCommand.CommandType = CommandType.Text;
 				sqlCommand.Parameters.AddWithValue("@MemberID", SubscriptionInfo.MemberID);
@@ -578,7 +578,7 @@ namespace SuperSync
 		#region Error Logging
 		public static void ErrorLog(string ErrorMessage, string ErrorPage, string ErrorComponent)
 		{
-            SqlConnection sqlConnection = new SqlConnection(AppInfo.MainConnection);
+            using SqlConnection sqlConnection = new SqlConnection(AppInfo.MainConnection);
             SqlCommand sqlCommand = new SqlCommand("LogError", sqlConnection);
 
             sqlCommand.CommandType = CommandType.StoredProcedure;

@@ -237,7 +237,7 @@ namespace SuperSync
                 {
                     // A null reply means the addresses were already referred. A three-line reply
                     // whose second line contains "Self" means the user's own address.
-                    string[] ReferralMessage = Referral.UpdateReferral(EncryptEmails(txtReferralEmails.Text));
+                    string[] ReferralMessage = Referral.UpdateReferral(EncryptEmails((string)this.Invoke(new Func<string>(delegate { return txtReferralEmails.Text; }))));
                     this.Invoke(new Action(delegate
                     {
                         Cursor = Cursors.Default;
@@ -269,7 +269,7 @@ namespace SuperSync
                     }));
                     if (ReferralMessage != null)
                     {
-                        new MessageBoard() { MessageBoxTextBoard = { Lines = ReferralMessage }, Text = "Referral Result", Width = 700, Height = 300 }.ShowDialog();
+                        this.BeginInvoke(new Action(delegate { new MessageBoard() { MessageBoxTextBoard = { Lines = ReferralMessage }, Text = "Referral Result", Width = 700, Height = 300 }.ShowDialog(); }));
                     }
                 }
                 catch
