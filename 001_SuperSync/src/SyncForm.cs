@@ -39,6 +39,24 @@ namespace SuperSync
             {
                 MessageStripStatusLabel.Text = "Sync Aborted";
             }
+            // An exception thrown by the sync code is shown in the status strip, and the inputs
+            // disabled when the sync started are enabled again.
+            else if (e.Error != null)
+            {
+                ActionLabel.Text = "";
+                SyncProgress.Visible = false;
+                MessageStripStatusLabel.Visible = true;
+                MessageStripStatusLabel.Text = e.Error.Message;
+                MessageStripStatusLabel.ForeColor = Color.Red;
+
+                SettingsMenu.Enabled = true;
+                SourceButton.Enabled = true;
+                SourceButton.BackgroundImage = Properties.Resources.SourceButton;
+                TargetButton.Enabled = true;
+                TargetButton.BackgroundImage = Properties.Resources.TargetButton;
+                SyncButton.Enabled = true;
+                SyncButton.BackgroundImage = Properties.Resources.SyncButton;
+            }
         }
 
         private void SyncForm_Load(object sender, EventArgs e)
@@ -145,6 +163,8 @@ namespace SuperSync
                         if (SyncButton.Visible == true)
                             SyncButton.Visible = false;
                     }
+
+                    return;
                 }
             }
             else if (TargetButton.Enabled == false)
@@ -192,7 +212,7 @@ namespace SuperSync
                 if (MessageStripStatusLabel.Visible == false)
                     MessageStripStatusLabel.Visible = true;
             }
-            else if (SourceLabel.Text.IndexOf(TargetLabel.Text) > -1 || TargetLabel.Text.IndexOf(SourceLabel.Text) > -1)
+            else if ((SourceLabel.Text + Path.DirectorySeparatorChar).IndexOf(TargetLabel.Text.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar) > -1 || (TargetLabel.Text + Path.DirectorySeparatorChar).IndexOf(SourceLabel.Text.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar) > -1)
             {
                 MessageStripStatusLabel.Text = "The source and target directory could not be within each other.";
                 MessageStripStatusLabel.ForeColor = Color.Red;
@@ -341,7 +361,7 @@ namespace SuperSync
                                 logicalDisk = (ManagementObject)ldCollection.Current;
                                 if (driveLetter.ToLowerInvariant().Equals(logicalDisk["DeviceID"].ToString().ToLowerInvariant()))
                                 {
-                                    if (drive["MediaType"].ToString().ToLowerInvariant().Contains("external") || drive["InterfaceType"].ToString().ToLowerInvariant().Contains("usb"))
+                                    if (Convert.ToString(drive["MediaType"]).ToLowerInvariant().Contains("external") || drive["InterfaceType"].ToString().ToLowerInvariant().Contains("usb"))
                                     {
                                         external = true;
                                         // This break leaves only the innermost loop. The outer
