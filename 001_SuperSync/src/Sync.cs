@@ -106,6 +106,7 @@ namespace SuperSync
             if (MainSyncForm.SyncProcess.CancellationPending)
             {
                 AbortMessage(MainSyncForm);
+                AllIsWell = false;
                 e.Cancel = true;
                 return;
             }
@@ -175,6 +176,7 @@ namespace SuperSync
             if (MainSyncForm.SyncProcess.CancellationPending)
             {
                 AbortMessage(MainSyncForm);
+                AllIsWell = false;
                 e.Cancel = true;
                 return;
             }
@@ -190,6 +192,7 @@ namespace SuperSync
                             if (MainSyncForm.SyncProcess.CancellationPending)
                             {
                                 AbortMessage(MainSyncForm);
+                                AllIsWell = false;
                                 e.Cancel = true;
                                 return;
                             }
@@ -1098,14 +1101,14 @@ namespace SuperSync
 
                                     FileInfo fi = new FileInfo(FileReviewFolder + FileName);
 
-                                    FileName = fi.FullName.Replace(fi.Extension, "") + " (" + file_counter + ")" + fi.Extension;
+                                    FileName = fi.FullName.Substring(0, fi.FullName.Length - fi.Extension.Length) + " (" + file_counter + ")" + fi.Extension;
 
                                     while (File.Exists(FileName))
                                     {
                                         // Count until we get a free location.
                                         file_counter++;
 
-                                        FileName = fi.FullName.Replace(fi.Extension, "") + " (" + file_counter + ")" + fi.Extension;
+                                        FileName = fi.FullName.Substring(0, fi.FullName.Length - fi.Extension.Length) + " (" + file_counter + ")" + fi.Extension;
                                     }
 
                                     try

@@ -94,7 +94,8 @@ namespace SuperSync.Tests
         {
             Write("Source/a.txt", "a");
             string stale = Write("Target/Source/stale.txt", "old");
-            Directory.CreateDirectory(Path.Combine(Root, "Review"));
+            string plain = Write("Target/Source/notes", "new");
+            Write("Review/Source/notes", "earlier");
             Settings settings = OneDisk();
             settings.MoveDeletedFiles = true;
             settings.DeletedFilesFolder = Path.Combine(Root, "Review");
@@ -103,6 +104,9 @@ namespace SuperSync.Tests
                 RunSync(form);
                 Assert.False(File.Exists(stale));
                 Assert.Equal("old", File.ReadAllText(Path.Combine(Root, "Review/Source/stale.txt")));
+                Assert.False(File.Exists(plain));
+                Assert.Equal("earlier", File.ReadAllText(Path.Combine(Root, "Review/Source/notes")));
+                Assert.Equal("new", File.ReadAllText(Path.Combine(Root, "Review/Source/notes (2)")));
 
                 Write("Target/Source/stale.txt", "again");
                 settings.MoveDeletedFiles = false;
@@ -163,7 +167,7 @@ namespace SuperSync.Tests
         }
 
         [Fact]
-        public void ASourceFileLockedByAnotherProcessIsAskedAboutAndIgnoreGoesOn()
+        public void ASourceFileLockedByAnotherProcessIsAskedAboutIgnoreGoesOnAndCancelDeletesNothing()
         {
             string locked = Write("Source/locked.txt", "busy");
             Write("Source/free.txt", "free");
@@ -177,10 +181,22 @@ namespace SuperSync.Tests
                 {
                     RunSync(form);
                     Assert.Equal("Sync Complete", form.MessageStripStatusLabel.Text);
+                    Assert.NotNull(prompt);
+                    Assert.True(File.Exists(Path.Combine(Root, "Target/Source/free.txt")));
+                    Assert.False(File.Exists(Path.Combine(Root, "Target/Source/locked.txt")));
+
+                    // The sync is cancelled (as closing the window does) while the compare waits on the prompt.
+                    DateTime written = DateTime.Now.AddHours(-1);
+                    File.SetLastWriteTime(locked, written);
+                    File.SetLastWriteTime(Write("Target/Source/locked.txt", "busy"), written);
+                    string old = Write("Target/Source/gone/old.txt", "old");
+                    Sync.SyncSettings.CompareFiles = true;
+                    Sync.SyncSettings.RecycleFiles = true;
+                    Ui.When("File In Use", m => { form.SyncProcess.CancelAsync(); Ui.Click(m, "Ignore"); });
+                    RunSync(form);
+                    Assert.Equal("Sync Aborted", form.MessageStripStatusLabel.Text);
+                    Assert.True(File.Exists(old));
                 }
-                Assert.NotNull(prompt);
-                Assert.True(File.Exists(Path.Combine(Root, "Target/Source/free.txt")));
-                Assert.False(File.Exists(Path.Combine(Root, "Target/Source/locked.txt")));
             }
             finally
             {
