@@ -1273,8 +1273,9 @@ namespace SuperSync
 
                         FileInfo SourceFileInfo = new FileInfo(SourceFile);
                         // The target path is built by swapping the source prefix for the target
-                        // prefix in the file path.
-                        FileInfo TestFile = new FileInfo(SourceFile.Replace(SourcePath, TargetPath));
+                        // prefix in the file path. A drive root source such as D:\ is swapped
+                        // without its separator, so D:\a.txt becomes E:\T\a.txt.
+                        FileInfo TestFile = new FileInfo(SourceFile.Replace(SourcePath.TrimEnd('\\'), TargetPath));
 
                         DriveInfo TargetFileDriveInfo = new DriveInfo(TargetPath);
 
@@ -1541,7 +1542,7 @@ namespace SuperSync
                 {
                     if (!SubSourceDir.ToLower().Contains("$RECYCLE.BIN".ToLower()) && !SubSourceDir.ToLower().Contains("System Volume Information".ToLower()))
                     {
-                        string SubTargetDir = SubSourceDir.Replace(SourcePath, TargetPath);
+                        string SubTargetDir = SubSourceDir.Replace(SourcePath.TrimEnd('\\'), TargetPath);
 
                         // The target subfolder is created before the recursion, so copies into it
                         // have a parent folder.
