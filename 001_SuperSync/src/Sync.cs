@@ -87,9 +87,14 @@ namespace SuperSync
             {
                 XmlSerializer Deserializer = new XmlSerializer(typeof(Settings));
                 TextReader reader = new StreamReader(SettingsPath);
-                SettingsData = (Settings)Deserializer.Deserialize(reader);
-
-                reader.Close();
+                try
+                {
+                    SettingsData = (Settings)Deserializer.Deserialize(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
             }
             else
             {
@@ -246,6 +251,7 @@ namespace SuperSync
                                                 if (CurrentResult == DialogResult.Abort)
                                                 {
                                                     AllIsWell = false;
+                                                    e.Cancel = true;
 
                                                     MainSyncForm.Invoke((MethodInvoker)(() =>
                                                     {
@@ -275,6 +281,7 @@ namespace SuperSync
                                                 if (CurrentResult == DialogResult.Abort)
                                                 {
                                                     AllIsWell = false;
+                                                    e.Cancel = true;
 
                                                     MainSyncForm.Invoke((MethodInvoker)(() =>
                                                     {
@@ -405,7 +412,7 @@ namespace SuperSync
                         {
                             foreach (string SubTargetDir in Directory.GetDirectories(TargetPath))
                             {
-                                if (!SubTargetDir.ToLower().Contains("$RECYCLE.BIN".ToLower()) && !SubTargetDir.ToLower().Contains("System Volume Information".ToLower()))
+                                if (!e.Cancel && !SubTargetDir.ToLower().Contains("$RECYCLE.BIN".ToLower()) && !SubTargetDir.ToLower().Contains("System Volume Information".ToLower()))
                                 {
                                     // Maps the target subfolder back onto the source tree by
                                     // swapping the target prefix for the source path. For example,
@@ -512,11 +519,13 @@ namespace SuperSync
 
                 if (SyncSettings.OverwriteAllFiles == true)
                 {
+                    int SourceFilesCounter = FilesCounter;
                     GetDirectorySize(TargetPath, MainSyncForm, e);
                     long TotalOldFilesSize = DirectorySize;
 
-                    // Reset counter
+                    // Reset counters
                     DirectorySize = 0;
+                    FilesCounter = SourceFilesCounter;
 
                     // A review folder on a different drive from the target must hold everything
                     // being moved off the target. For a review folder on the same drive, this
@@ -686,7 +695,7 @@ namespace SuperSync
                         MainSyncForm.ActionLabel.ForeColor = Color.Indigo;
                         MainSyncForm.ActionLabel.Text = "";
 
-                        if (AccessExceptionMessage.MessageArray.Length > 1)
+                        if (AccessExceptionMessage.MessageArray.Length > 3)
                         {
                             MainSyncForm.MessageStripStatusLabel.Text = "Access to some folder(s) were denied.";
                         }
@@ -1083,7 +1092,7 @@ namespace SuperSync
                                 // The review folder is the deleted files folder joined with the
                                 // relative path once the file name is stripped off. For example,
                                 // E:\R with \A\f.txt gives E:\R\\A\.
-                                string FileReviewFolder = SyncSettings.DeletedFilesFolder + "\\" + RootDrive.Replace(FileName, "");
+                                string FileReviewFolder = SyncSettings.DeletedFilesFolder + "\\" + RootDrive.Substring(0, RootDrive.Length - FileName.Length);
 
                                 // Check if the review folder already has the source folder created. 
                                 if (!Directory.Exists(FileReviewFolder))
