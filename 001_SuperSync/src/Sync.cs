@@ -87,9 +87,14 @@ namespace SuperSync
             {
                 XmlSerializer Deserializer = new XmlSerializer(typeof(Settings));
                 TextReader reader = new StreamReader(SettingsPath);
-                SettingsData = (Settings)Deserializer.Deserialize(reader);
-
-                reader.Close();
+                try
+                {
+                    SettingsData = (Settings)Deserializer.Deserialize(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
             }
             else
             {
@@ -106,6 +111,7 @@ namespace SuperSync
             if (MainSyncForm.SyncProcess.CancellationPending)
             {
                 AbortMessage(MainSyncForm);
+                AllIsWell = false;
                 e.Cancel = true;
                 return;
             }
@@ -175,6 +181,7 @@ namespace SuperSync
             if (MainSyncForm.SyncProcess.CancellationPending)
             {
                 AbortMessage(MainSyncForm);
+                AllIsWell = false;
                 e.Cancel = true;
                 return;
             }
@@ -190,6 +197,7 @@ namespace SuperSync
                             if (MainSyncForm.SyncProcess.CancellationPending)
                             {
                                 AbortMessage(MainSyncForm);
+                                AllIsWell = false;
                                 e.Cancel = true;
                                 return;
                             }
@@ -243,6 +251,7 @@ namespace SuperSync
                                                 if (CurrentResult == DialogResult.Abort)
                                                 {
                                                     AllIsWell = false;
+                                                    e.Cancel = true;
 
                                                     MainSyncForm.Invoke((MethodInvoker)(() =>
                                                     {
@@ -272,6 +281,7 @@ namespace SuperSync
                                                 if (CurrentResult == DialogResult.Abort)
                                                 {
                                                     AllIsWell = false;
+                                                    e.Cancel = true;
 
                                                     MainSyncForm.Invoke((MethodInvoker)(() =>
                                                     {
@@ -402,7 +412,7 @@ namespace SuperSync
                         {
                             foreach (string SubTargetDir in Directory.GetDirectories(TargetPath))
                             {
-                                if (!SubTargetDir.ToLower().Contains("$RECYCLE.BIN".ToLower()) && !SubTargetDir.ToLower().Contains("System Volume Information".ToLower()))
+                                if (!e.Cancel && !SubTargetDir.ToLower().Contains("$RECYCLE.BIN".ToLower()) && !SubTargetDir.ToLower().Contains("System Volume Information".ToLower()))
                                 {
                                     // Maps the target subfolder back onto the source tree by
                                     // swapping the target prefix for the source path. For example,
@@ -509,11 +519,13 @@ namespace SuperSync
 
                 if (SyncSettings.OverwriteAllFiles == true)
                 {
+                    int SourceFilesCounter = FilesCounter;
                     GetDirectorySize(TargetPath, MainSyncForm, e);
                     long TotalOldFilesSize = DirectorySize;
 
-                    // Reset counter
+                    // Reset counters
                     DirectorySize = 0;
+                    FilesCounter = SourceFilesCounter;
 
                     // A review folder on a different drive from the target must hold everything
                     // being moved off the target. For a review folder on the same drive, this
@@ -683,7 +695,7 @@ namespace SuperSync
                         MainSyncForm.ActionLabel.ForeColor = Color.Indigo;
                         MainSyncForm.ActionLabel.Text = "";
 
-                        if (AccessExceptionMessage.MessageArray.Length > 1)
+                        if (AccessExceptionMessage.MessageArray.Length > 3)
                         {
                             MainSyncForm.MessageStripStatusLabel.Text = "Access to some folder(s) were denied.";
                         }
@@ -1080,7 +1092,7 @@ namespace SuperSync
                                 // The review folder is the deleted files folder joined with the
                                 // relative path once the file name is stripped off. For example,
                                 // E:\R with \A\f.txt gives E:\R\\A\.
-                                string FileReviewFolder = SyncSettings.DeletedFilesFolder + "\\" + RootDrive.Replace(FileName, "");
+                                string FileReviewFolder = SyncSettings.DeletedFilesFolder + "\\" + RootDrive.Substring(0, RootDrive.Length - FileName.Length);
 
                                 // Check if the review folder already has the source folder created. 
                                 if (!Directory.Exists(FileReviewFolder))
@@ -1098,14 +1110,14 @@ namespace SuperSync
 
                                     FileInfo fi = new FileInfo(FileReviewFolder + FileName);
 
-                                    FileName = fi.FullName.Replace(fi.Extension, "") + " (" + file_counter + ")" + fi.Extension;
+                                    FileName = fi.FullName.Substring(0, fi.FullName.Length - fi.Extension.Length) + " (" + file_counter + ")" + fi.Extension;
 
                                     while (File.Exists(FileName))
                                     {
                                         // Count until we get a free location.
                                         file_counter++;
 
-                                        FileName = fi.FullName.Replace(fi.Extension, "") + " (" + file_counter + ")" + fi.Extension;
+                                        FileName = fi.FullName.Substring(0, fi.FullName.Length - fi.Extension.Length) + " (" + file_counter + ")" + fi.Extension;
                                     }
 
                                     try
@@ -1270,8 +1282,9 @@ namespace SuperSync
 
                         FileInfo SourceFileInfo = new FileInfo(SourceFile);
                         // The target path is built by swapping the source prefix for the target
-                        // prefix in the file path.
-                        FileInfo TestFile = new FileInfo(SourceFile.Replace(SourcePath, TargetPath));
+                        // prefix in the file path. A drive root source such as D:\ is swapped
+                        // without its separator, so D:\a.txt becomes E:\T\a.txt.
+                        FileInfo TestFile = new FileInfo(SourceFile.Replace(SourcePath.TrimEnd('\\'), TargetPath));
 
                         DriveInfo TargetFileDriveInfo = new DriveInfo(TargetPath);
 
@@ -1538,7 +1551,7 @@ namespace SuperSync
                 {
                     if (!SubSourceDir.ToLower().Contains("$RECYCLE.BIN".ToLower()) && !SubSourceDir.ToLower().Contains("System Volume Information".ToLower()))
                     {
-                        string SubTargetDir = SubSourceDir.Replace(SourcePath, TargetPath);
+                        string SubTargetDir = SubSourceDir.Replace(SourcePath.TrimEnd('\\'), TargetPath);
 
                         // The target subfolder is created before the recursion, so copies into it
                         // have a parent folder.
