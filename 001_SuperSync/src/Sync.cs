@@ -1775,7 +1775,7 @@ namespace SuperSync
         /// Restores the controls that are disabled while a sync runs. It is called on every path
         /// that ends a sync attempt.
         /// </summary>
-        private void EnableButtons(SyncForm MainSyncForm)
+        internal void EnableButtons(SyncForm MainSyncForm)
         {
             MainSyncForm.Invoke((MethodInvoker)(() =>
             {

@@ -49,13 +49,7 @@ namespace SuperSync
                 MessageStripStatusLabel.Text = e.Error.Message;
                 MessageStripStatusLabel.ForeColor = Color.Red;
 
-                SettingsMenu.Enabled = true;
-                SourceButton.Enabled = true;
-                SourceButton.BackgroundImage = Properties.Resources.SourceButton;
-                TargetButton.Enabled = true;
-                TargetButton.BackgroundImage = Properties.Resources.TargetButton;
-                SyncButton.Enabled = true;
-                SyncButton.BackgroundImage = Properties.Resources.SyncButton;
+                new Sync().EnableButtons(this);
             }
         }
 
