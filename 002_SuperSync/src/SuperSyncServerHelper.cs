@@ -17,8 +17,6 @@ namespace SuperSync
             System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(channel, false);
 
             System.Runtime.Remoting.RemotingConfiguration.RegisterWellKnownServiceType(typeof(SuperSyncCore),  "SuperSync", System.Runtime.Remoting.WellKnownObjectMode.SingleCall);
-
-            System.Security.Principal.WindowsIdentity currentIdentity =  System.Security.Principal.WindowsIdentity.GetCurrent();
         }
 
         public string GetIdentity()

@@ -80,8 +80,6 @@ namespace SuperSync.Server
                             {
                                 destFullPath = destFullPath.Substring(0,  destFullPath.Length - 1);
                             }
-                            Crc32 crc32 = new Crc32();
-                            UTF32Encoding enc = new UTF32Encoding();
                             string identityDotSuperSync = System.Threading.Thread.CurrentPrincipal.Identity.Name.Replace('\\',  '.') + ".supersync";
                             SortedList<string,  SuperFileSystemInfo> sourceSuperList = ZipHelper.SortedListFromByteArray(ZipHelper.Unzip(superFileSystemInfo), sourcePath);
                             FileHelper.SavePreviousDirFiles(destFullPath, identityDotSuperSync, sourceSuperList);
