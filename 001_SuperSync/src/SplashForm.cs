@@ -65,8 +65,7 @@ namespace SuperSync
         {
             // Startup runs from the first paint so the splash is on screen before it starts. The
             // flag stops later repaints from running it again.
-            bool formReady = this.FormReady;
-            if (!formReady)
+            if (!this.FormReady)
             {
                 this.FormReady = true;
                 this.StartUpEvent();
@@ -80,8 +79,7 @@ namespace SuperSync
             this.CheckSubscription();
             // A null next form means the check returned no window, so the app exits after the
             // wait.
-            bool flag = this.NextForm != null;
-            if (flag)
+            if (this.NextForm != null)
             {
                 this.NextForm.Show();
                 base.Close();
@@ -109,8 +107,7 @@ namespace SuperSync
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
