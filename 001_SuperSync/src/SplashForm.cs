@@ -43,19 +43,19 @@ namespace SuperSync
                 TopMost = false,
                 ShowInTaskbar = false
             };
-            base.Resize += delegate (object e, EventArgs s)
+            base.Resize += delegate (object sender, EventArgs e)
             {
                 overlay.Size = this.Size;
             };
-            base.LocationChanged += delegate (object e, EventArgs s)
+            base.LocationChanged += delegate (object sender, EventArgs e)
             {
                 overlay.Location = this.Location;
             };
-            base.Load += delegate (object e, EventArgs s)
+            base.Load += delegate (object sender, EventArgs e)
             {
                 overlay.Show(this);
             };
-            base.FormClosed += delegate (object e, FormClosedEventArgs s)
+            base.FormClosed += delegate (object sender, FormClosedEventArgs e)
             {
                 overlay.Close();
             };
