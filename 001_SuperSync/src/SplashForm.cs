@@ -133,7 +133,7 @@ namespace SuperSync
             this.LogoLabel.TabIndex = 1;
             this.LogoLabel.Text = "SuperSync";
             this.LogoLabel.TextAlign = ContentAlignment.MiddleCenter;
-            this.SplashLogo.BackgroundImage = (Image)Properties.Resources.Lightning_S;
+            this.SplashLogo.BackgroundImage = Properties.Resources.Lightning_S;
             this.SplashLogo.BackgroundImageLayout = ImageLayout.Zoom;
             this.SplashLogo.Dock = DockStyle.Left;
             this.SplashLogo.Location = new Point(0, 0);
