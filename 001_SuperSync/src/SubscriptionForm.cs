@@ -167,7 +167,7 @@ namespace SuperSync
                 }
 
                 bool blnValidEmail = true;
-                System.Collections.Generic.List<SyncObjects> blnValidEmails = new System.Collections.Generic.List<SyncObjects>();
+                System.Collections.Generic.List<SyncObjects> invalidEmails = new System.Collections.Generic.List<SyncObjects>();
                 foreach (string email in strEmails)
                 {
                     if (!Subscription.IsValidEmail(email.Trim()))
@@ -175,32 +175,32 @@ namespace SuperSync
                         if (blnValidEmail) { blnValidEmail = false; }
                         SyncObjects so = new SyncObjects();
                         so.SyncObject = email.Trim();
-                        blnValidEmails.Add(so);
+                        invalidEmails.Add(so);
                     }
                 }
 
-                if (blnValidEmails.Count > 0)
+                if (invalidEmails.Count > 0)
                 {
-                    if (blnValidEmails.Count > 1)
+                    if (invalidEmails.Count > 1)
                     {
                         ActionLabel.Text = "Invalid email addresses.";
                         ActionLabel.ForeColor = Color.Maroon;
                         // One extra slot holds the heading line: three bad addresses give four
                         // lines.
-                        string[] strValidEmaillist = new string[blnValidEmails.Count + 1];
+                        string[] strInvalidEmailLines = new string[invalidEmails.Count + 1];
                         int i = 0;
-                        strValidEmaillist[i] = "The below email addresses are invalid!\n";
+                        strInvalidEmailLines[i] = "The below email addresses are invalid!\n";
                         i++;
-                        foreach (SyncObjects so in blnValidEmails)
+                        foreach (SyncObjects so in invalidEmails)
                         {
-                            strValidEmaillist[i] = so.SyncObject;
+                            strInvalidEmailLines[i] = so.SyncObject;
                             i++;
                         }
-                        new MessageBoard() { MessageBoxTextBoard = { Lines = strValidEmaillist, ForeColor = Color.Maroon }, Text = "Invalid Emails" }.ShowDialog();
+                        new MessageBoard() { MessageBoxTextBoard = { Lines = strInvalidEmailLines, ForeColor = Color.Maroon }, Text = "Invalid Emails" }.ShowDialog();
                     }
                     else
                     {
-                        ActionLabel.Text = "Invalid email address (" + blnValidEmails[0].SyncObject + ")";
+                        ActionLabel.Text = "Invalid email address (" + invalidEmails[0].SyncObject + ")";
                         ActionLabel.ForeColor = Color.Maroon;
                     }
                 }
