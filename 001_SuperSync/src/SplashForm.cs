@@ -43,19 +43,19 @@ namespace SuperSync
                 TopMost = false,
                 ShowInTaskbar = false
             };
-            base.Resize += delegate (object e, EventArgs s)
+            base.Resize += delegate (object sender, EventArgs e)
             {
                 overlay.Size = this.Size;
             };
-            base.LocationChanged += delegate (object e, EventArgs s)
+            base.LocationChanged += delegate (object sender, EventArgs e)
             {
                 overlay.Location = this.Location;
             };
-            base.Load += delegate (object e, EventArgs s)
+            base.Load += delegate (object sender, EventArgs e)
             {
                 overlay.Show(this);
             };
-            base.FormClosed += delegate (object e, FormClosedEventArgs s)
+            base.FormClosed += delegate (object sender, FormClosedEventArgs e)
             {
                 overlay.Close();
             };
@@ -65,8 +65,7 @@ namespace SuperSync
         {
             // Startup runs from the first paint so the splash is on screen before it starts. The
             // flag stops later repaints from running it again.
-            bool formReady = this.FormReady;
-            if (!formReady)
+            if (!this.FormReady)
             {
                 this.FormReady = true;
                 this.StartUpEvent();
@@ -80,8 +79,7 @@ namespace SuperSync
             this.CheckSubscription();
             // A null next form means the check returned no window, so the app exits after the
             // wait.
-            bool flag = this.NextForm != null;
-            if (flag)
+            if (this.NextForm != null)
             {
                 this.NextForm.Show();
                 base.Close();
@@ -109,8 +107,7 @@ namespace SuperSync
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
@@ -136,7 +133,7 @@ namespace SuperSync
             this.LogoLabel.TabIndex = 1;
             this.LogoLabel.Text = "SuperSync";
             this.LogoLabel.TextAlign = ContentAlignment.MiddleCenter;
-            this.SplashLogo.BackgroundImage = (Image)Properties.Resources.Lightning_S;
+            this.SplashLogo.BackgroundImage = Properties.Resources.Lightning_S;
             this.SplashLogo.BackgroundImageLayout = ImageLayout.Zoom;
             this.SplashLogo.Dock = DockStyle.Left;
             this.SplashLogo.Location = new Point(0, 0);
