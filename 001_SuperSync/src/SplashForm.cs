@@ -79,7 +79,8 @@ namespace SuperSync
             this.CheckSubscription();
             // A null next form means the check returned no window, so the app exits after the
             // wait.
-            if (this.NextForm != null)
+            bool flag = this.NextForm != null;
+            if (flag)
             {
                 this.NextForm.Show();
                 base.Close();
