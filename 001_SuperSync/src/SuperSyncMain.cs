@@ -228,9 +228,9 @@ namespace SuperSync
             }
             if (_batchErrors.Length > 0)
             {
-                SyncErrors e1 = new SyncErrors();
-                e1.AddError(_batchErrors.ToString());
-                e1.ShowDialog();
+                SyncErrors errorWindow = new SyncErrors();
+                errorWindow.AddError(_batchErrors.ToString());
+                errorWindow.ShowDialog();
                 _batchErrors.Length = 0;
             }
 
@@ -251,7 +251,7 @@ namespace SuperSync
         {
             lock (this)
             {
-                bool b = this.Batch;
+                bool wasBatch = this.Batch;
                 this.Batch = true;
                 try
                 {
@@ -272,7 +272,7 @@ namespace SuperSync
                 catch { }
                 finally
                 {
-                    this.Batch = b;
+                    this.Batch = wasBatch;
                 }
             }
         }
@@ -402,10 +402,10 @@ namespace SuperSync
             if (_totalBytesCopied > 0)
             {
                 ts = DateTime.Now - _startTime;
-                double seconds = ts.TotalMilliseconds;
-                if (seconds > 0)
+                double milliseconds = ts.TotalMilliseconds;
+                if (milliseconds > 0)
                 {
-                    _averageTransferRate = (float)(_totalBytesCopied / 1024d / (seconds / 1000));
+                    _averageTransferRate = (float)(_totalBytesCopied / 1024d / (milliseconds / 1000));
                     _progressDialog.CurrentTrasnferRate.Text =
                         ((float)(_currentFileBytesCopied / 1024d / ((DateTime.Now - _currentFileCopyDate).TotalMilliseconds / 1000))).ToString("0.00") + " KB/sec";
                     actionListHeaderGroup.ValuesSecondary.Heading = _averageTransferRate.ToString("0.00") + " KB/sec";
