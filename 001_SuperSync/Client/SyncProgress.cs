@@ -10,7 +10,7 @@ namespace SuperSync
     /// </summary>
     public class SyncProgress : Form
     {
-        public Label CurrentAction, TotalTimeElapsed, TotalFileCount, CurrentBytes, TotalBytesProcessed, CurrentTrasnferRate, TotalAverageTransferRate;
+        public Label CurrentAction, TotalTimeElapsed, TotalFileCount, CurrentBytes, TotalBytesProcessed, CurrentTransferRate, TotalAverageTransferRate;
         public ProgressBar TotalProgressBar;
 
         public event EventHandler CancelClicked;
@@ -32,7 +32,7 @@ namespace SuperSync
             TotalFileCount = values[1];
             CurrentBytes = values[2];
             TotalBytesProcessed = values[3];
-            CurrentTrasnferRate = values[4];
+            CurrentTransferRate = values[4];
             TotalAverageTransferRate = values[5];
             Button cancel = new Button { Text = "&Cancel", Location = new Point(393, 204), Size = new Size(75, 28) };
             cancel.Click += delegate

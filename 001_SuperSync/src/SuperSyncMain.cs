@@ -406,7 +406,7 @@ namespace SuperSync
                 if (milliseconds > 0)
                 {
                     _averageTransferRate = (float)(_totalBytesCopied / 1024d / (milliseconds / 1000));
-                    _progressDialog.CurrentTrasnferRate.Text =
+                    _progressDialog.CurrentTransferRate.Text =
                         ((float)(_currentFileBytesCopied / 1024d / ((DateTime.Now - _currentFileCopyDate).TotalMilliseconds / 1000))).ToString("0.00") + " KB/sec";
                     actionListHeaderGroup.ValuesSecondary.Heading = _averageTransferRate.ToString("0.00") + " KB/sec";
                     _progressDialog.TotalAverageTransferRate.Text = actionListHeaderGroup.ValuesSecondary.Heading;
@@ -414,7 +414,7 @@ namespace SuperSync
             }
             else
             {
-                _progressDialog.CurrentTrasnferRate.Text = "N/A";
+                _progressDialog.CurrentTransferRate.Text = "N/A";
                 _progressDialog.TotalAverageTransferRate.Text = "N/A";
             }
             if (copiedFiles == _changedFiles.Count)
