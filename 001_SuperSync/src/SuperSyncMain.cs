@@ -1199,12 +1199,12 @@ namespace SuperSync
 
         }
 
-        private void deleteToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             tvFolders_KeyUp(this, new KeyEventArgs(Keys.Delete));
         }
 
-        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
+        private void editToolStripMenuItem_Click(object sender, EventArgs e)
         {
             tvFolders_NodeMouseDoubleClick(this, new TreeNodeMouseClickEventArgs(tvFolders.SelectedNode, MouseButtons.None, 0, 0, 0));
         }
@@ -1353,8 +1353,8 @@ namespace SuperSync
         private TreeView tvFolders;
         private Microsoft.Samples.AppUpdater.AppUpdater superSyncUpdater;
         private ContextMenuStrip tvContextMenu;
+        private ToolStripMenuItem editToolStripMenuItem;
         private ToolStripMenuItem deleteToolStripMenuItem;
-        private ToolStripMenuItem deleteToolStripMenuItem1;
         private ToolStripSeparator toolStripMenuItem2;
         private ToolStripMenuItem checkForUpdatesToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
@@ -1413,8 +1413,8 @@ namespace SuperSync
             this.btnAcceptChanges = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             this.superSyncUpdater = new Microsoft.Samples.AppUpdater.AppUpdater(this.components);
             this.tvContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.deleteToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             this.toolStripContainer1.TopToolStripPanel.SuspendLayout();
             this.toolStripContainer1.SuspendLayout();
@@ -1929,24 +1929,24 @@ namespace SuperSync
             // 
             this.tvContextMenu.Font = new System.Drawing.Font("Segoe UI", 8.400001F);
             this.tvContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.deleteToolStripMenuItem,
-            this.deleteToolStripMenuItem1});
+            this.editToolStripMenuItem,
+            this.deleteToolStripMenuItem});
             this.tvContextMenu.Name = "tvContextMenu";
             this.tvContextMenu.Size = new System.Drawing.Size(123, 52);
+            // 
+            // editToolStripMenuItem
+            // 
+            this.editToolStripMenuItem.Name = "editToolStripMenuItem";
+            this.editToolStripMenuItem.Size = new System.Drawing.Size(122, 24);
+            this.editToolStripMenuItem.Text = "&Edit...";
+            this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
             // deleteToolStripMenuItem
             // 
             this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
             this.deleteToolStripMenuItem.Size = new System.Drawing.Size(122, 24);
-            this.deleteToolStripMenuItem.Text = "&Edit...";
+            this.deleteToolStripMenuItem.Text = "&Delete";
             this.deleteToolStripMenuItem.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
-            // 
-            // deleteToolStripMenuItem1
-            // 
-            this.deleteToolStripMenuItem1.Name = "deleteToolStripMenuItem1";
-            this.deleteToolStripMenuItem1.Size = new System.Drawing.Size(122, 24);
-            this.deleteToolStripMenuItem1.Text = "&Delete";
-            this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.deleteToolStripMenuItem1_Click);
             // 
             // SuperSyncMain
             // 

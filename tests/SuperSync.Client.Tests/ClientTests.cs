@@ -184,7 +184,7 @@ namespace SuperSync.Client.Tests
             // a new left folder takes the history along: nothing to do for the same files
             File.Copy(Path.Combine(left, "a.txt"), Path.Combine(moved, "a.txt"));
             Ui.When("Super Sync Folder Pair", n => { Ui.Field<TextBox>(n, "txtLeftFolder").Text = moved; Ui.Field<TextBox>(n, "txtCategory").Text = "Home"; Ui.Click(n, "OK"); });
-            Ui.Call(_main, "deleteToolStripMenuItem_Click", _main, EventArgs.Empty);
+            Ui.Call(_main, "editToolStripMenuItem_Click", _main, EventArgs.Empty);
             Ui.Check();
             Assert.Equal(moved, new SuperSyncConfig().Folders["Docs"].LeftFolder);
             Assert.Equal("Home(Docs)", Tree());
