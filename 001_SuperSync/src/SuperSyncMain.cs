@@ -228,9 +228,9 @@ namespace SuperSync
             }
             if (_batchErrors.Length > 0)
             {
-                SyncErrors e1 = new SyncErrors();
-                e1.AddError(_batchErrors.ToString());
-                e1.ShowDialog();
+                SyncErrors errorWindow = new SyncErrors();
+                errorWindow.AddError(_batchErrors.ToString());
+                errorWindow.ShowDialog();
                 _batchErrors.Length = 0;
             }
 
@@ -251,7 +251,7 @@ namespace SuperSync
         {
             lock (this)
             {
-                bool b = this.Batch;
+                bool wasBatch = this.Batch;
                 this.Batch = true;
                 try
                 {
@@ -272,7 +272,7 @@ namespace SuperSync
                 catch { }
                 finally
                 {
-                    this.Batch = b;
+                    this.Batch = wasBatch;
                 }
             }
         }
@@ -402,11 +402,11 @@ namespace SuperSync
             if (_totalBytesCopied > 0)
             {
                 ts = DateTime.Now - _startTime;
-                double seconds = ts.TotalMilliseconds;
-                if (seconds > 0)
+                double milliseconds = ts.TotalMilliseconds;
+                if (milliseconds > 0)
                 {
-                    _averageTransferRate = (float)(_totalBytesCopied / 1024d / (seconds / 1000));
-                    _progressDialog.CurrentTrasnferRate.Text =
+                    _averageTransferRate = (float)(_totalBytesCopied / 1024d / (milliseconds / 1000));
+                    _progressDialog.CurrentTransferRate.Text =
                         ((float)(_currentFileBytesCopied / 1024d / ((DateTime.Now - _currentFileCopyDate).TotalMilliseconds / 1000))).ToString("0.00") + " KB/sec";
                     actionListHeaderGroup.ValuesSecondary.Heading = _averageTransferRate.ToString("0.00") + " KB/sec";
                     _progressDialog.TotalAverageTransferRate.Text = actionListHeaderGroup.ValuesSecondary.Heading;
@@ -414,7 +414,7 @@ namespace SuperSync
             }
             else
             {
-                _progressDialog.CurrentTrasnferRate.Text = "N/A";
+                _progressDialog.CurrentTransferRate.Text = "N/A";
                 _progressDialog.TotalAverageTransferRate.Text = "N/A";
             }
             if (copiedFiles == _changedFiles.Count)
@@ -947,14 +947,14 @@ namespace SuperSync
             System.Diagnostics.Process.Start(sInfo);
         }
 
-        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+        private void howDoIToolStripMenuItem_Click(object sender, EventArgs e)
         {
             System.Diagnostics.ProcessStartInfo sInfo = new System.Diagnostics.ProcessStartInfo("http://www.sync-docs.example/CategoryView,category,Technical,Software,SuperSync,How%20To.aspx");
             sInfo.UseShellExecute = true;
             System.Diagnostics.Process.Start(sInfo);
         }
 
-        private void optionsToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void optionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             MessageBox.Show(this, "Not implmeneted!", "Not implemented!",
                 MessageBoxButtons.OK);
@@ -1199,12 +1199,12 @@ namespace SuperSync
 
         }
 
-        private void deleteToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             tvFolders_KeyUp(this, new KeyEventArgs(Keys.Delete));
         }
 
-        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
+        private void editToolStripMenuItem_Click(object sender, EventArgs e)
         {
             tvFolders_NodeMouseDoubleClick(this, new TreeNodeMouseClickEventArgs(tvFolders.SelectedNode, MouseButtons.None, 0, 0, 0));
         }
@@ -1314,10 +1314,10 @@ namespace SuperSync
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripMenuItem exitToolStripMenuItem;
+        private ToolStripMenuItem toolsToolStripMenuItem;
         private ToolStripMenuItem optionsToolStripMenuItem;
-        private ToolStripMenuItem optionsToolStripMenuItem1;
         private ToolStripMenuItem helpToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem;
+        private ToolStripMenuItem howDoIToolStripMenuItem;
         private ToolStripMenuItem contextToolStripMenuItem;
         private ToolStripMenuItem aboutSuperSyncToolStripMenuItem;
         private ToolStripContainer toolStripContainer1;
@@ -1353,8 +1353,8 @@ namespace SuperSync
         private TreeView tvFolders;
         private Microsoft.Samples.AppUpdater.AppUpdater superSyncUpdater;
         private ContextMenuStrip tvContextMenu;
+        private ToolStripMenuItem editToolStripMenuItem;
         private ToolStripMenuItem deleteToolStripMenuItem;
-        private ToolStripMenuItem deleteToolStripMenuItem1;
         private ToolStripSeparator toolStripMenuItem2;
         private ToolStripMenuItem checkForUpdatesToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
@@ -1371,10 +1371,10 @@ namespace SuperSync
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.optionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.optionsToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.howDoIToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1413,8 +1413,8 @@ namespace SuperSync
             this.btnAcceptChanges = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             this.superSyncUpdater = new Microsoft.Samples.AppUpdater.AppUpdater(this.components);
             this.tvContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.deleteToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             this.toolStripContainer1.TopToolStripPanel.SuspendLayout();
             this.toolStripContainer1.SuspendLayout();
@@ -1474,7 +1474,7 @@ namespace SuperSync
             this.menuStrip1.Font = new System.Drawing.Font("Segoe UI", 8.400001F);
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
-            this.optionsToolStripMenuItem,
+            this.toolsToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -1497,25 +1497,25 @@ namespace SuperSync
             this.exitToolStripMenuItem.Text = "&Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
+            // toolsToolStripMenuItem
+            // 
+            this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.optionsToolStripMenuItem});
+            this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
+            this.toolsToolStripMenuItem.Size = new System.Drawing.Size(57, 24);
+            this.toolsToolStripMenuItem.Text = "&Tools";
+            // 
             // optionsToolStripMenuItem
             // 
-            this.optionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.optionsToolStripMenuItem1});
             this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
-            this.optionsToolStripMenuItem.Size = new System.Drawing.Size(57, 24);
-            this.optionsToolStripMenuItem.Text = "&Tools";
-            // 
-            // optionsToolStripMenuItem1
-            // 
-            this.optionsToolStripMenuItem1.Name = "optionsToolStripMenuItem1";
-            this.optionsToolStripMenuItem1.Size = new System.Drawing.Size(130, 24);
-            this.optionsToolStripMenuItem1.Text = "&Options";
-            this.optionsToolStripMenuItem1.Click += new System.EventHandler(this.optionsToolStripMenuItem1_Click);
+            this.optionsToolStripMenuItem.Size = new System.Drawing.Size(130, 24);
+            this.optionsToolStripMenuItem.Text = "&Options";
+            this.optionsToolStripMenuItem.Click += new System.EventHandler(this.optionsToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.aboutToolStripMenuItem,
+            this.howDoIToolStripMenuItem,
             this.contextToolStripMenuItem,
             this.toolStripMenuItem2,
             this.checkForUpdatesToolStripMenuItem,
@@ -1525,12 +1525,12 @@ namespace SuperSync
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(53, 24);
             this.helpToolStripMenuItem.Text = "&Help";
             // 
-            // aboutToolStripMenuItem
+            // howDoIToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(208, 24);
-            this.aboutToolStripMenuItem.Text = "&How Do I ...";
-            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
+            this.howDoIToolStripMenuItem.Name = "howDoIToolStripMenuItem";
+            this.howDoIToolStripMenuItem.Size = new System.Drawing.Size(208, 24);
+            this.howDoIToolStripMenuItem.Text = "&How Do I ...";
+            this.howDoIToolStripMenuItem.Click += new System.EventHandler(this.howDoIToolStripMenuItem_Click);
             // 
             // contextToolStripMenuItem
             // 
@@ -1929,24 +1929,24 @@ namespace SuperSync
             // 
             this.tvContextMenu.Font = new System.Drawing.Font("Segoe UI", 8.400001F);
             this.tvContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.deleteToolStripMenuItem,
-            this.deleteToolStripMenuItem1});
+            this.editToolStripMenuItem,
+            this.deleteToolStripMenuItem});
             this.tvContextMenu.Name = "tvContextMenu";
             this.tvContextMenu.Size = new System.Drawing.Size(123, 52);
+            // 
+            // editToolStripMenuItem
+            // 
+            this.editToolStripMenuItem.Name = "editToolStripMenuItem";
+            this.editToolStripMenuItem.Size = new System.Drawing.Size(122, 24);
+            this.editToolStripMenuItem.Text = "&Edit...";
+            this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
             // deleteToolStripMenuItem
             // 
             this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
             this.deleteToolStripMenuItem.Size = new System.Drawing.Size(122, 24);
-            this.deleteToolStripMenuItem.Text = "&Edit...";
+            this.deleteToolStripMenuItem.Text = "&Delete";
             this.deleteToolStripMenuItem.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
-            // 
-            // deleteToolStripMenuItem1
-            // 
-            this.deleteToolStripMenuItem1.Name = "deleteToolStripMenuItem1";
-            this.deleteToolStripMenuItem1.Size = new System.Drawing.Size(122, 24);
-            this.deleteToolStripMenuItem1.Text = "&Delete";
-            this.deleteToolStripMenuItem1.Click += new System.EventHandler(this.deleteToolStripMenuItem1_Click);
             // 
             // SuperSyncMain
             // 
