@@ -25,8 +25,7 @@ namespace SuperSync
         {
             // Layout depends on the window title, so callers must set Text to "Sync Report" before
             // the window loads.
-            bool flag = this.Text == "Sync Report";
-            if (flag)
+            if (this.Text == "Sync Report")
             {
                 // Offsets are taken from the outer form size. For example, Height 453 puts the
                 // button at 372 and makes the text box 363 tall.
@@ -40,8 +39,7 @@ namespace SuperSync
         public void MessageBoard_KeyPress(object sender, KeyPressEventArgs e)
         {
             // This is Escape. KeyPreview lets the form see it even while the text box has focus.
-            bool flag = e.KeyChar == '\u001b';
-            if (flag)
+            if (e.KeyChar == '\u001b')
             {
                 base.Close();
             }
@@ -49,8 +47,7 @@ namespace SuperSync
 
         private void MessageBoard_Load(object sender, EventArgs e)
         {
-            bool flag = this.Text == "Sync Report";
-            if (flag)
+            if (this.Text == "Sync Report")
             {
                 // The text box is undocked so its fixed height leaves room for the Save button
                 // below it.
@@ -80,8 +77,7 @@ namespace SuperSync
                 FileName = "Sync Report.txt"
             };
             // If the dialog is cancelled, nothing is written.
-            bool flag = SaveReport.ShowDialog() == DialogResult.OK;
-            if (flag)
+            if (SaveReport.ShowDialog() == DialogResult.OK)
             {
                 // The text box belongs to the UI thread, so the save is marshalled back there.
                 base.Invoke(new Action(delegate
@@ -94,8 +90,7 @@ namespace SuperSync
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
