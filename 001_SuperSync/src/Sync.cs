@@ -122,9 +122,9 @@ namespace SuperSync
             {
                 try
                 {
-                    foreach (string File in Directory.GetFiles(path))
+                    foreach (string FilePath in Directory.GetFiles(path))
                     {
-                        FileInfo NewFile = new FileInfo(File);
+                        FileInfo NewFile = new FileInfo(FilePath);
                         DirectorySize = DirectorySize + NewFile.Length;
                         FilesCounter++;
                     }
@@ -312,13 +312,13 @@ namespace SuperSync
                                             // MiB, so the pair is treated as ignorable without
                                             // being compared. The same happens when the user chose
                                             // Ignore on an in-use prompt above.
-                                            ulong DoubleFileSizeOfTargetFile = Convert.ToUInt64(CurrentSourceFile.Length * 2);
+                                            ulong DoubleFileSizeOfSourceFile = Convert.ToUInt64(CurrentSourceFile.Length * 2);
 
                                             // Skipped or oversized pairs, and pairs whose bytes
                                             // match, both count as ignorable. Their size still
                                             // adds to IgnorableObjectsSize, which the free-space
                                             // check uses.
-                                            if (SkipCheck || (DoubleFileSizeOfTargetFile > 536870912))
+                                            if (SkipCheck || (DoubleFileSizeOfSourceFile > 536870912))
                                             {
                                                 IgnorableObjectsSize = IgnorableObjectsSize + CurrentTargetFile.Length;
 
@@ -1050,12 +1050,12 @@ namespace SuperSync
                         if (!FileInUse(CurrentDeletableObject.SyncObject))
                         {
                             // Root drive has already been replaced, so we use this to crate it on deleted files folder.
-                            string RootDrive = CurrentDeletableObject.SyncObject.Remove(0, TargetPath.Length);
+                            string RelativePath = CurrentDeletableObject.SyncObject.Remove(0, TargetPath.Length);
 
                             if (Directory.Exists(CurrentDeletableObject.SyncObject))
                             {
                                 // Create the folder structure on review folder. 
-                                string BackupFolder = SyncSettings.DeletedFilesFolder + "\\" + RootDrive;
+                                string BackupFolder = SyncSettings.DeletedFilesFolder + "\\" + RelativePath;
                                 if (!Directory.Exists(BackupFolder))
                                 {
                                     Directory.CreateDirectory(BackupFolder);
@@ -1086,13 +1086,13 @@ namespace SuperSync
                                 // Extract the file name from this string so that we can remove it to get the backup folder directory and send it there.
                                 // I am getting the target root as well since the parent folder objects are based the old target path too. Later on we would like to add a new 
                                 // parent to the full path rather than in the middle. This is a compromise for that.
-                                string[] TempStringSplit = RootDrive.Split('\\', Path.DirectorySeparatorChar);
+                                string[] TempStringSplit = RelativePath.Split('\\', Path.DirectorySeparatorChar);
 
                                 string FileName = TempStringSplit[TempStringSplit.Length - 1];
                                 // The review folder is the deleted files folder joined with the
                                 // relative path once the file name is stripped off. For example,
                                 // E:\R with \A\f.txt gives E:\R\\A\.
-                                string FileReviewFolder = SyncSettings.DeletedFilesFolder + "\\" + RootDrive.Substring(0, RootDrive.Length - FileName.Length);
+                                string FileReviewFolder = SyncSettings.DeletedFilesFolder + "\\" + RelativePath.Substring(0, RelativePath.Length - FileName.Length);
 
                                 // Check if the review folder already has the source folder created. 
                                 if (!Directory.Exists(FileReviewFolder))
@@ -1284,7 +1284,7 @@ namespace SuperSync
                         // The target path is built by swapping the source prefix for the target
                         // prefix in the file path. A drive root source such as D:\ is swapped
                         // without its separator, so D:\a.txt becomes E:\T\a.txt.
-                        FileInfo TestFile = new FileInfo(SourceFile.Replace(SourcePath.TrimEnd('\\'), TargetPath));
+                        FileInfo TargetFileInfo = new FileInfo(SourceFile.Replace(SourcePath.TrimEnd('\\'), TargetPath));
 
                         DriveInfo TargetFileDriveInfo = new DriveInfo(TargetPath);
 
@@ -1324,15 +1324,15 @@ namespace SuperSync
                                     // An existing target copy is removed before the progress copy
                                     // starts. If that delete throws, only a message is shown and
                                     // the copy is still attempted.
-                                    if (TestFile.Exists)
+                                    if (TargetFileInfo.Exists)
                                     {
                                         try
                                         {
-                                            TestFile.Delete();
+                                            TargetFileInfo.Delete();
                                         }
                                         catch (Exception Ex)
                                         {
-                                            MessageBox.Show("Could not delete '" + TestFile.FullName + "'\n" + Ex.Message, "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                            MessageBox.Show("Could not delete '" + TargetFileInfo.FullName + "'\n" + Ex.Message, "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         }
                                     }
 
@@ -1345,7 +1345,7 @@ namespace SuperSync
                                         MainSyncForm.FileCopyProgressBar.Value = 0;
                                     }));
 
-                                    FileCopy.CopyTo(SourceFileInfo, TestFile, percCounter =>
+                                    FileCopy.CopyTo(SourceFileInfo, TargetFileInfo, percCounter =>
                                     {
                                         MainSyncForm.Invoke((MethodInvoker)(() =>
                                         {
@@ -1360,13 +1360,13 @@ namespace SuperSync
                                 }
                                 else
                                 {
-                                    SourceFileInfo.CopyTo(TestFile.FullName, true);
+                                    SourceFileInfo.CopyTo(TargetFileInfo.FullName, true);
                                 }
 
                                 if (SyncSettings.GenerateSyncReport)
                                 {
                                     SyncObjects NewCopiedObject = new SyncObjects();
-                                    NewCopiedObject.SyncObject = TestFile.FullName;
+                                    NewCopiedObject.SyncObject = TargetFileInfo.FullName;
 
                                     CopiedObjectList.Add(NewCopiedObject);
                                 }
@@ -1375,10 +1375,10 @@ namespace SuperSync
                         }
                         else
                         {
-                            if (SyncSettings.OverwriteDiffSizefiles && TestFile.Exists)
+                            if (SyncSettings.OverwriteDiffSizefiles && TargetFileInfo.Exists)
                             {
                                 SyncObjects CurrentSyncObject = new SyncObjects();
-                                CurrentSyncObject.SyncObject = TestFile.FullName;
+                                CurrentSyncObject.SyncObject = TargetFileInfo.FullName;
 
                                 // Only targets flagged during analysis as differing are replaced.
                                 // Existing targets that are not flagged are left untouched.
@@ -1409,15 +1409,15 @@ namespace SuperSync
                                     {
                                         if ((SourceFileInfo.Length > 52428800 && TargetFileDriveInfo.DriveType == DriveType.Removable) || (SourceFileInfo.Length > 104857600))
                                         {
-                                            if (TestFile.Exists)
+                                            if (TargetFileInfo.Exists)
                                             {
                                                 try
                                                 {
-                                                    TestFile.Delete();
+                                                    TargetFileInfo.Delete();
                                                 }
                                                 catch (Exception Ex)
                                                 {
-                                                    MessageBox.Show("Could not delete '" + TestFile.FullName + "'\n" + Ex.Message, "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                    MessageBox.Show("Could not delete '" + TargetFileInfo.FullName + "'\n" + Ex.Message, "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 }
                                             }
 
@@ -1431,7 +1431,7 @@ namespace SuperSync
 
                                             }));
 
-                                            FileCopy.CopyTo(SourceFileInfo, TestFile, percCounter =>
+                                            FileCopy.CopyTo(SourceFileInfo, TargetFileInfo, percCounter =>
                                             {
                                                 MainSyncForm.Invoke((MethodInvoker)(() =>
                                                 {
@@ -1446,13 +1446,13 @@ namespace SuperSync
                                         }
                                         else
                                         {
-                                            SourceFileInfo.CopyTo(TestFile.FullName, true);
+                                            SourceFileInfo.CopyTo(TargetFileInfo.FullName, true);
                                         }
 
                                         if (SyncSettings.GenerateSyncReport)
                                         {
                                             SyncObjects NewCopiedObject = new SyncObjects();
-                                            NewCopiedObject.SyncObject = TestFile.FullName;
+                                            NewCopiedObject.SyncObject = TargetFileInfo.FullName;
 
                                             CopiedObjectList.Add(NewCopiedObject);
                                         }
@@ -1460,7 +1460,7 @@ namespace SuperSync
                                 }
 
                             }
-                            else if (!TestFile.Exists)
+                            else if (!TargetFileInfo.Exists)
                             {
                                 MainSyncForm.Invoke((MethodInvoker)(() =>
                                 {
@@ -1497,7 +1497,7 @@ namespace SuperSync
 
                                         }));
 
-                                        FileCopy.CopyTo(SourceFileInfo, TestFile, percCounter =>
+                                        FileCopy.CopyTo(SourceFileInfo, TargetFileInfo, percCounter =>
                                         {
                                             MainSyncForm.Invoke((MethodInvoker)(() =>
                                             {
@@ -1514,13 +1514,13 @@ namespace SuperSync
                                     {
                                         // No overwrite flag is passed here, since this branch is
                                         // only reached when the target does not exist.
-                                        SourceFileInfo.CopyTo(TestFile.FullName);
+                                        SourceFileInfo.CopyTo(TargetFileInfo.FullName);
                                     }
 
                                     if (SyncSettings.GenerateSyncReport)
                                     {
                                         SyncObjects NewCopiedObject = new SyncObjects();
-                                        NewCopiedObject.SyncObject = TestFile.FullName;
+                                        NewCopiedObject.SyncObject = TargetFileInfo.FullName;
 
                                         CopiedObjectList.Add(NewCopiedObject);
                                     }
@@ -1586,15 +1586,15 @@ namespace SuperSync
             try
             {
                 // This could take for ever!
-                byte[] file1 = File.ReadAllBytes(SourceFilePath);
-                byte[] file2 = File.ReadAllBytes(TargetFilePath);
+                byte[] SourceBytes = File.ReadAllBytes(SourceFilePath);
+                byte[] TargetBytes = File.ReadAllBytes(TargetFilePath);
                 // Files of different lengths are never equal, so the byte loop is skipped for
                 // them.
-                if (file1.Length == file2.Length)
+                if (SourceBytes.Length == TargetBytes.Length)
                 {
-                    for (int i = 0; i < file1.Length; i++)
+                    for (int i = 0; i < SourceBytes.Length; i++)
                     {
-                        if (file1[i] != file2[i])
+                        if (SourceBytes[i] != TargetBytes[i])
                         {
                             return false;
                         }
