@@ -61,9 +61,9 @@ namespace SuperSync
 
             // A second SyncForm is built only to read its designed Width, which is used to centre
             // the buttons horizontally.
-            Form form = new SyncForm();
-            SourceButton.Left = form.Width / 2 - SourceButton.Width / 2;
-            TargetButton.Left = form.Width / 2 - TargetButton.Width / 2;
+            Form DesignedForm = new SyncForm();
+            SourceButton.Left = DesignedForm.Width / 2 - SourceButton.Width / 2;
+            TargetButton.Left = DesignedForm.Width / 2 - TargetButton.Width / 2;
             SyncButton.Left = TargetButton.Left;
 
             // On first run, default Settings are written so later reads find a file. The path is
@@ -143,8 +143,8 @@ namespace SuperSync
             // splits to a trailing empty string and always counts as a conflict.
             if (RunningSettings.MoveDeletedFiles == true && RunningSettings.DeletedFilesFolder.IndexOf(SourceLabel.Text) != -1)
             {
-                string[] lastIndex = SourceLabel.Text.Split('\\');
-                string SourceDriveFolderName = lastIndex[lastIndex.Length - 1];
+                string[] SourcePathParts = SourceLabel.Text.Split('\\');
+                string SourceDriveFolderName = SourcePathParts[SourcePathParts.Length - 1];
                 if (string.IsNullOrEmpty(SourceDriveFolderName) || RunningSettings.CreateRootFolder == false || RunningSettings.DeletedFilesFolder.IndexOf(TargetLabel.Text + "\\" + SourceDriveFolderName) != -1)
                 {
                     MessageStripStatusLabel.Text = "Conflict between selected source and deleted files review folder path. Please check settings.";
@@ -254,8 +254,8 @@ namespace SuperSync
                 // under the target.
                 if (RunningSettings.MoveDeletedFiles == true && RunningSettings.DeletedFilesFolder.IndexOf(TargetLabel.Text) != -1)
                 {
-                    string[] lastIndex = SourceLabel.Text.Split('\\');
-                    string SourceDriveFolderName = lastIndex[lastIndex.Length - 1];
+                    string[] SourcePathParts = SourceLabel.Text.Split('\\');
+                    string SourceDriveFolderName = SourcePathParts[SourcePathParts.Length - 1];
                     if (string.IsNullOrEmpty(SourceDriveFolderName) || RunningSettings.CreateRootFolder == false || RunningSettings.DeletedFilesFolder.IndexOf(TargetLabel.Text + "\\" + SourceDriveFolderName) != -1)
                     {
                         MessageStripStatusLabel.Text = "Conflict between target location and deleted files review folder settings. Please check settings.";
@@ -333,17 +333,17 @@ namespace SuperSync
             // WMI logical disk DeviceIDs have no trailing backslash, so "E:\" becomes "E:" before
             // comparing.
             driveLetter = driveLetter.TrimEnd(new char[] { '\\' });
-            ManagementObjectSearcher partitionSearcher = new ManagementObjectSearcher("select DeviceID, MediaType,InterfaceType from Win32_DiskDrive");
-            foreach (ManagementObject drive in partitionSearcher.Get())
+            ManagementObjectSearcher driveSearcher = new ManagementObjectSearcher("select DeviceID, MediaType,InterfaceType from Win32_DiskDrive");
+            foreach (ManagementObject drive in driveSearcher.Get())
             {
-                ManagementObjectSearcher diskSearcher = new ManagementObjectSearcher("associators of {Win32_DiskDrive.DeviceID='" + drive["DeviceID"] + "'} where AssocClass = Win32_DiskDriveToDiskPartition");
-                foreach (ManagementObject partition in diskSearcher.Get())
+                ManagementObjectSearcher partitionSearcher = new ManagementObjectSearcher("associators of {Win32_DiskDrive.DeviceID='" + drive["DeviceID"] + "'} where AssocClass = Win32_DiskDriveToDiskPartition");
+                foreach (ManagementObject partition in partitionSearcher.Get())
                 {
                     if (partition != null)
                     {
-                        var disk = new ManagementObjectSearcher("associators of {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} where AssocClass= Win32_LogicalDiskToPartition");
+                        var partitionDiskSearcher = new ManagementObjectSearcher("associators of {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} where AssocClass= Win32_LogicalDiskToPartition");
                         ManagementObject logicalDisk = null;
-                        foreach (ManagementObject d in disk.Get())
+                        foreach (ManagementObject d in partitionDiskSearcher.Get())
                         {
                             if (d != null)
                             {
