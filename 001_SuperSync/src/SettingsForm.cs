@@ -285,9 +285,6 @@ namespace SuperSync
 
         private void SettingsForm_Load(object sender, EventArgs e)
         {
-            // This instance is created only for the side effects of the Sync constructor,
-            // presumably loading Sync.SyncSettings; it is not used afterwards.
-            Sync InitSettings = new Sync();
             Settings SyncSetting = Sync.SyncSettings;
             // With no loaded settings the designer defaults stay: create folder, overwrite
             // differing files and review deletions are checked, everything else is unchecked.

@@ -115,7 +115,6 @@ namespace SuperSync
         {
             DirectoryInfo DirSourceInfo = new DirectoryInfo(SourceLabel.Text);
             DriveInfo SourceDrive = new DriveInfo(DirSourceInfo.Root.ToString());
-            Sync Synchronise = new Sync();
             Settings RunningSettings = Sync.SyncSettings;
 
             // && binds tighter than ||. With AllowRemovableSourceDrive off, the source is rejected
@@ -185,7 +184,6 @@ namespace SuperSync
             
             DirectoryInfo DirSourceInfo = new DirectoryInfo(SourceLabel.Text);
             DirectoryInfo DirTargetInfo = new DirectoryInfo(TargetLabel.Text);
-            Sync Synchronise = new Sync();
             Settings RunningSettings = Sync.SyncSettings;
 
             // These prefix tests are case-sensitive substring matches. C:\Users is rejected only
