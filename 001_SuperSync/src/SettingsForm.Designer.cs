@@ -34,7 +34,7 @@ namespace SuperSync
             this.chkAllowSameDrive = new System.Windows.Forms.CheckBox();
             this.chkCreateFolder = new System.Windows.Forms.CheckBox();
             this.chkReviewDeletingFiles = new System.Windows.Forms.CheckBox();
-            this.chkAllowRemovableSoruce = new System.Windows.Forms.CheckBox();
+            this.chkAllowRemovableSource = new System.Windows.Forms.CheckBox();
             this.chkAllowFixedTarget = new System.Windows.Forms.CheckBox();
             this.lblReviewFolderPath = new System.Windows.Forms.Label();
             this.chkMoveDeletedFiles = new System.Windows.Forms.CheckBox();
@@ -54,7 +54,7 @@ namespace SuperSync
             this.SettingsGroupBox.Controls.Add(this.chkAllowSameDrive);
             this.SettingsGroupBox.Controls.Add(this.chkCreateFolder);
             this.SettingsGroupBox.Controls.Add(this.chkReviewDeletingFiles);
-            this.SettingsGroupBox.Controls.Add(this.chkAllowRemovableSoruce);
+            this.SettingsGroupBox.Controls.Add(this.chkAllowRemovableSource);
             this.SettingsGroupBox.Controls.Add(this.chkAllowFixedTarget);
             this.SettingsGroupBox.Controls.Add(this.lblReviewFolderPath);
             this.SettingsGroupBox.Controls.Add(this.chkMoveDeletedFiles);
@@ -121,17 +121,17 @@ namespace SuperSync
             this.chkReviewDeletingFiles.UseVisualStyleBackColor = true;
             this.chkReviewDeletingFiles.MouseHover += new System.EventHandler(this.chkReviewDeletingFiles_Mousehover);
             // 
-            // chkAllowRemovableSoruce
+            // chkAllowRemovableSource
             // 
-            this.chkAllowRemovableSoruce.AutoSize = true;
-            this.chkAllowRemovableSoruce.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.chkAllowRemovableSoruce.Location = new System.Drawing.Point(7, 257);
-            this.chkAllowRemovableSoruce.Name = "chkAllowRemovableSoruce";
-            this.chkAllowRemovableSoruce.Size = new System.Drawing.Size(455, 22);
-            this.chkAllowRemovableSoruce.TabIndex = 7;
-            this.chkAllowRemovableSoruce.Text = "Allow selecting removable drive for source. (Not Recommended)";
-            this.chkAllowRemovableSoruce.UseVisualStyleBackColor = true;
-            this.chkAllowRemovableSoruce.MouseHover += new System.EventHandler(this.chkAllowRemovableSource_Mousehover);
+            this.chkAllowRemovableSource.AutoSize = true;
+            this.chkAllowRemovableSource.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.chkAllowRemovableSource.Location = new System.Drawing.Point(7, 257);
+            this.chkAllowRemovableSource.Name = "chkAllowRemovableSource";
+            this.chkAllowRemovableSource.Size = new System.Drawing.Size(455, 22);
+            this.chkAllowRemovableSource.TabIndex = 7;
+            this.chkAllowRemovableSource.Text = "Allow selecting removable drive for source. (Not Recommended)";
+            this.chkAllowRemovableSource.UseVisualStyleBackColor = true;
+            this.chkAllowRemovableSource.MouseHover += new System.EventHandler(this.chkAllowRemovableSource_Mousehover);
             // 
             // chkAllowFixedTarget
             // 
@@ -291,7 +291,7 @@ namespace SuperSync
         private System.Windows.Forms.Label lblReviewFolderPath;
         private System.Windows.Forms.Button btnDefault;
         private System.Windows.Forms.CheckBox chkAllowFixedTarget;
-        private System.Windows.Forms.CheckBox chkAllowRemovableSoruce;
+        private System.Windows.Forms.CheckBox chkAllowRemovableSource;
         private System.Windows.Forms.CheckBox chkReviewDeletingFiles;
         private System.Windows.Forms.CheckBox chkCreateFolder;
         private System.Windows.Forms.CheckBox chkAllowSameDrive;

@@ -132,7 +132,7 @@ namespace SuperSync
         {
             string sMsg = "Checking this option will allow to select source directory from a removable drive like pend drive.";
             ToolTip ttTip = new ToolTip();
-            ttTip.SetToolTip(chkAllowRemovableSoruce, sMsg);
+            ttTip.SetToolTip(chkAllowRemovableSource, sMsg);
         }
         private void chkAllowSameDrive_Mousehover(object sender, EventArgs e)
         {
@@ -250,7 +250,7 @@ namespace SuperSync
             SyncSetting.ReviewDeletingFiles = chkReviewDeletingFiles.Checked;
             SyncSetting.GenerateSyncReport = chkSyncReport.Checked;
             SyncSetting.AllowFixedTargetDrive = chkAllowFixedTarget.Checked;
-            SyncSetting.AllowRemovableSourceDrive = chkAllowRemovableSoruce.Checked;
+            SyncSetting.AllowRemovableSourceDrive = chkAllowRemovableSource.Checked;
             SyncSetting.AllowSameDrive = chkAllowSameDrive.Checked;
 
             XmlSerializer writer = new XmlSerializer(typeof(Settings));
@@ -347,7 +347,7 @@ namespace SuperSync
                 chkReviewDeletingFiles.Checked = SyncSetting.ReviewDeletingFiles;
                 chkSyncReport.Checked = SyncSetting.GenerateSyncReport;
                 chkAllowFixedTarget.Checked = SyncSetting.AllowFixedTargetDrive;
-                chkAllowRemovableSoruce.Checked = SyncSetting.AllowRemovableSourceDrive;
+                chkAllowRemovableSource.Checked = SyncSetting.AllowRemovableSourceDrive;
                 chkAllowSameDrive.Checked = SyncSetting.AllowSameDrive;
             }
         }
@@ -378,8 +378,8 @@ namespace SuperSync
                 chkSyncReport.Checked = false;
             if (chkAllowFixedTarget.Checked)
                 chkAllowFixedTarget.Checked = false;
-            if (chkAllowRemovableSoruce.Checked)
-                chkAllowRemovableSoruce.Checked = false;
+            if (chkAllowRemovableSource.Checked)
+                chkAllowRemovableSource.Checked = false;
             if (chkAllowSameDrive.Checked)
                 chkAllowSameDrive.Checked = false;
         }
