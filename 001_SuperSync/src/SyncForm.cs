@@ -339,9 +339,9 @@ namespace SuperSync
                 {
                     if (partition != null)
                     {
-                        var partitionDiskSearcher = new ManagementObjectSearcher("associators of {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} where AssocClass= Win32_LogicalDiskToPartition");
+                        var logicalDiskSearcher = new ManagementObjectSearcher("associators of {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} where AssocClass= Win32_LogicalDiskToPartition");
                         ManagementObject logicalDisk = null;
-                        foreach (ManagementObject d in partitionDiskSearcher.Get())
+                        foreach (ManagementObject d in logicalDiskSearcher.Get())
                         {
                             if (d != null)
                             {
