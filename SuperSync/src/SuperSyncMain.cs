@@ -509,14 +509,9 @@ namespace SuperSync
                     if (t.Nodes.ContainsKey(folder.Name))
                     {
                         t.Nodes[t.Nodes.IndexOfKey(folder.Name)].Remove();
-                        TreeNode t1 = t.Nodes.Add(folder.Name, folder.Name);
-                        t1.Tag = folder;
                     }
-                    else
-                    {
-                        TreeNode t1 = t.Nodes.Add(folder.Name, folder.Name);
-                        t1.Tag = folder;
-                    }
+                    TreeNode updated = t.Nodes.Add(folder.Name, folder.Name);
+                    updated.Tag = folder;
                     break;
                 case FolderPairAction.Remove:
                     break;
