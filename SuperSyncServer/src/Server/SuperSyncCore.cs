@@ -16,7 +16,6 @@ namespace SuperSync.Server
 {
     public class SuperSyncCore : MarshalByRefObject, ISuperSync
     {
-        WindowsIdentity _identity;
         string _version;
         Thread _partitionImageWorkerThread;
 
@@ -26,7 +25,6 @@ namespace SuperSync.Server
 
         SuperSyncCore()
         {
-            _identity = WindowsIdentity.GetCurrent();
             Version version = this.GetType().Assembly.GetName().Version;
             _version = "SuperSync Server " + version.ToString();
         }
